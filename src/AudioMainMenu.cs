@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class AudioMainMenu : SharedObject
+{
+    public AudioSource audioSource_dum;
+    private bool isOnece;
+    // Use this for initialization
+    void Start()
+    {
+        isOnece = true;
+        // Playback starts 5 seconds into the clip.
+        audioSource_dum.time = 5;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Checked every frame until the music starts once; after that the preference is no longer
+        // read.
+        if (isOnece)
+        {
+            bool isPlay = false;
+            // Music plays only when the stored value is exactly "1".
+            isPlay = (SharedObject.GetPrefs(Constantss.SoundEnableKey) == "1" ? true : false);
+
+            if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "scene_one" && isPlay)
+            {
+                audioSource_dum.Play();
+                isOnece = false;
+            }
+            else
+            {
+                audioSource_dum.Stop();
+            }
+  
+        }
+    }
+
+    public void Stop()
+    {
+        audioSource_dum.Stop();
+    }
+}

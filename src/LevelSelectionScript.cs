@@ -1,0 +1,56 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using System;
+
+public class LevelSelectionScript : SharedObject {
+
+	public GameObject patch;
+	public Text loaderImage;
+
+	int completedLevel;
+
+	public Text texttt;
+
+	private DontDistroyMan dontDistroyMan;
+
+	// Use this for initialization
+	void Start () {
+
+		SetPrefs (Constantss.IsNotify , "0");
+
+		dontDistroyMan = GameObject.Find ("DontDistroyMan").GetComponent (typeof(DontDistroyMan)) as DontDistroyMan;
+
+		CameraProject ();
+			
+		string scor = GetPrefs (Constantss.PointsKey);
+
+		// A missing or blank saved score is shown as "0".
+		if (scor != null) {
+			if (scor.Trim ().Length > 0) {
+				GameObject.Find("Canvas/TopPanal/ScoreboardPanal/ScoreText").GetComponent<Text>().text = scor;
+			} else {
+				GameObject.Find("Canvas/TopPanal/ScoreboardPanal/ScoreText").GetComponent<Text>().text = "0";
+			}
+		} else {
+			GameObject.Find("Canvas/TopPanal/ScoreboardPanal/ScoreText").GetComponent<Text>().text = "0";
+		}
+
+	}
+		
+	public void OnLevelSelected(int lev){
+		dontDistroyMan.PlayButtonClickSound (GetPrefs (Constantss.SoundEnableKey) == "1");
+		// Only levels up to one past completedLevel can be opened.
+		if (lev <= completedLevel + 1) {
+			// Only the level keys are written here, so the stored tier and scene stay as they
+			// were.
+			SetPrefs (Constantss.Selected_Level, lev + "");
+			SetPrefs (Constantss.CrrntLKey, lev + "");
+
+			SceneManager.LoadScene("scene_one");
+		}
+	}
+
+	private void SetText(string msg){
+	}
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class ObjectBlinker: MonoBehaviour {
+    public  Text textt;
+	// Use this for initialization
+	void Start () {
+        Hello();
+    }
+	
+	// Update is called once per frame
+	void Update () {
+       
+
+
+    }
+
+    public static void CallToChildThread()
+    {
+      int d=0;
+        while (true)
+        {
+            Debug.Log("TiemBkkkkk: " + d++);
+        }
+    }
+    void Hello()
+    {
+        // The first toggle comes one second after Time.time, then every 0.25 s. A full on-off
+        // blink therefore takes 0.5 s.
+        InvokeRepeating("Hello2", Time.time + 1, 0.25f);
+    }
+    void Hello2()
+    {
+        if (gameObject.activeSelf)
+        {
+            gameObject.SetActive(false);
+        }
+        else
+        {
+            gameObject.SetActive(true);
+        }
+    }
+}

@@ -1,0 +1,1481 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using GooglePlayGames;
+using GooglePlayGames.BasicApi;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class UIManagerScript : SharedObject
+{
+	public Text noOfCrashText;
+
+	public AudioSource audioodd;
+
+	private int LeaderBoardLastScoreMyCount;
+
+	public GameObject levelCompletedCanvas;
+
+	public GameObject exitQuestCanvas;
+
+	public GameObject fadePanal;
+
+	public GameObject gameOverCanvas;
+
+	public GameObject tildPanal;
+
+	public GameObject tapToStartGo;
+
+	public GameObject notify;
+
+	public Text scoreText;
+
+	public Text coinScoreText;
+
+	public Text textt;
+
+	public Button[] buttons;
+
+	private int mCompletedLevel;
+
+	private int locInt;
+
+	private Utils u = Utils.GetInstance();
+
+	private DontDistroyMan dontDistroyMan;
+
+	private int lBoardSwitch;
+
+	private AudioManagerScript audioManagerScript;
+
+	private int bonus;
+
+	private int targetCount;
+
+	private int currentCoinScore;
+
+	private int score;
+
+	private int coinScore;
+
+	private int targetCoin;
+
+	private int targetScore;
+
+	private int currentLevel;
+
+	private int typeOfGameComplexity;
+
+	private int gainedStarCount;
+
+	private int alreadyGanedCoin;
+
+	private bool isCompleteLeveDefPosi;
+
+	private bool isGameOver;
+
+	private bool isGamePause;
+
+	private bool isOver;
+
+	private bool isTildMode;
+
+	private bool isGotDoubleBonus;
+
+	private bool onlyOneTime;
+
+	private bool forLevelCompleteUi;
+
+	private bool isForBonus;
+
+	private bool isTapToStart;
+
+	private bool gotFirstBonus;
+
+	private float congrtsTime;
+
+	private float tapToStartTimeOnce;
+
+	private float initTime;
+
+	private float reduceTimesStamp;
+
+	private float mwait;
+
+	private CoinSpawnerPositionScript coinSpawnerPositionScript;
+
+	private TrackMove trackMove;
+
+	private CarController carController;
+
+	private CarSpawnerPositionScript carSpawnerPositionScript;
+
+	private Sprite[] starSprites;
+
+	private Color32 blackPatchColor;
+
+	private GameObject pauseGo;
+
+	private int reqLevelForSecondBonus = -1;
+
+	private Vector3 levelCompletV3;
+
+	private Vector3 starPanalV3;
+
+	private Vector3 coinScorV3;
+
+	private Vector3 buttonsPanalV3;
+
+	private Vector3 starPanDefPosi;
+
+	private Vector3 levCompletedPanDefPosi;
+
+	private Vector3 levCompButtonsPanDefPosi;
+
+	private Vector3 bonusPanDefPosi;
+
+	private Vector3 levelCompleteCoinDefPosi;
+
+	private Color mColor = new Color(255f, 255f, 255f, 255f);
+
+	private void LeaderboardScoreDataCallBack(LeaderboardScoreData data)
+	{
+		// Counter caps reloads: a null or failed result retries on the next frame at most five
+		// times in total.
+		LeaderBoardLastScoreMyCount++;
+		try
+		{
+			if (data != null)
+			{
+				SetPrefs(Constantss.LeaderBoardLastScoreMy, data.PlayerScore.formattedValue);
+			}
+			else if (LeaderBoardLastScoreMyCount <= 5)
+			{
+				StartCoroutine(SetLastScore());
+			}
+		}
+		catch
+		{
+			if (LeaderBoardLastScoreMyCount <= 5)
+			{
+				StartCoroutine(SetLastScore());
+			}
+		}
+	}
+
+	private IEnumerator SetLastScore()
+	{
+		yield return new WaitForEndOfFrame();
+		if (PlayGamesPlatform.Instance.localUser.authenticated)
+		{
+			// Loads one player-centred all-time public score; the callback stores its formatted
+			// value as the last known score.
+			PlayGamesPlatform.Instance.LoadScores("YOUR_LEADERBOARD_ID", LeaderboardStart.PlayerCentered, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, LeaderboardScoreDataCallBack);
+		}
+	}
+
+	private void Start()
+	{
+		gotFirstBonus = (isGotDoubleBonus = false);
+		StartCoroutine(SetLastScore());
+		gainedStarCount = -1;
+		initTime = Time.time;
+		tapToStartTimeOnce = Time.time + 2f;
+		isTapToStart = false;
+		GameObject.Find("DontDistroyMan").GetComponent<DontDistroyMan>().SceneName(SceneManager.GetActiveScene().name);
+		isCompleteLeveDefPosi = true;
+		dontDistroyMan = (DontDistroyMan)GameObject.Find("DontDistroyMan").GetComponent(typeof(DontDistroyMan));
+		isForBonus = true;
+		forLevelCompleteUi = false;
+		SetComplexityAndCurrentLevel();
+		fadePanal.SetActive(false);
+		blackPatchColor = new Color32(45, 41, 41, byte.MaxValue);
+		pauseGo = GameObject.Find("PauseCount");
+		textt.gameObject.SetActive(false);
+		pauseGo.SetActive(false);
+		Init();
+		isTapToStart = false;
+		tapToStartGo.SetActive(true);
+		StartCoroutine(TapToStartCoroutine());
+		carController.GetAMS().StopAudioSource();
+		isTildMode = InitMode();
+		mwait = 0.01f;
+		notify.SetActive(false);
+		try
+		{
+			mCompletedLevel = 0;
+			// TryParse leaves 0 when the pref is missing or not numeric.
+			int.TryParse(GetPrefs(Constantss.Completed_Level), out mCompletedLevel);
+		}
+		catch
+		{
+		}
+	}
+
+	public void StartBuns()
+	{
+	}
+
+	private void Init()
+	{
+		GameObject.Find("UiCanvas/TopPanal/ScoreboardPanal/ScoreText").GetComponent<Text>().text = GetPrefs(Constantss.ScoreKey);
+		levelCompletedCanvas.SetActive(false);
+		carSpawnerPositionScript = (CarSpawnerPositionScript)GameObject.Find("CarSpawnerPosition").GetComponent(typeof(CarSpawnerPositionScript));
+		coinSpawnerPositionScript = (CoinSpawnerPositionScript)GameObject.Find("CoinSpawnerPosition").GetComponent(typeof(CoinSpawnerPositionScript));
+		audioManagerScript = (AudioManagerScript)GameObject.Find("AudioManager").GetComponent(typeof(AudioManagerScript));
+		carController = (CarController)GameObject.Find("NewCarPlayer").GetComponent(typeof(CarController));
+		exitQuestCanvas.SetActive(false);
+		SetButton(false);
+		trackMove = (TrackMove)GameObject.Find("TrackParentGameObject/Track").GetComponent(typeof(TrackMove));
+		int Selected_Scene_No = -1;
+		// Track index defaults to -1 for SetTrack when the pref is absent.
+		int.TryParse(GetPrefs(Constantss.Selected_Scene_No), out Selected_Scene_No);
+		trackMove.SetTrack(Selected_Scene_No);
+		carController.SetMiniMaxX(currentLevel);
+		isGameOver = false;
+		isGamePause = false;
+		score = 0;
+		coinScore = -1;
+		UpdateCoinScore();
+		SetTargetCoin();
+		coinScoreText.text = "x0";
+		alreadyGanedCoin = coinScore;
+		textt.gameObject.SetActive(false);
+	}
+
+	private void Update()
+	{
+		// Time scale is forced back to 1 on the first frame because a previous scene may have left
+		// it at 0 while paused.
+		if (!onlyOneTime)
+		{
+			Time.timeScale = 1f;
+			onlyOneTime = true;
+		}
+		// Polled every frame; GameOver runs only while the level-complete canvas is hidden, so it
+		// runs once per completion.
+		if (currentCoinScore >= targetCoin)
+		{
+			if (!levelCompletedCanvas.activeSelf)
+			{
+				GameOver();
+			}
+			congrtsTime = Time.time + 3f;
+		}
+	}
+
+	private void SetComplexityAndCurrentLevel()
+	{
+		int.TryParse(GetPrefs(Constantss.Selected_TypeOfGameComplexity), out typeOfGameComplexity);
+		int.TryParse(GetPrefs(Constantss.Selected_Level), out currentLevel);
+	}
+
+	public DontDistroyMan GetDontDistroyMan()
+	{
+		return dontDistroyMan;
+	}
+
+	public void TapToStart()
+	{
+		isTapToStart = true;
+		// StopCoroutine with a new enumerator instance does not stop the running animation; it
+		// ends only because its label is deactivated below and its loop only checks once.
+		StopCoroutine(TapToStartCoroutine());
+		coinSpawnerPositionScript.SetCarVisible(flag: true);
+		carSpawnerPositionScript.SetCarVisible(flag: true);
+		carController.SetPressedTapToStart(flag: true);
+		coinSpawnerPositionScript.SetTapToStart();
+		trackMove.SetTapToStart(flag: true);
+		tapToStartGo.SetActive(false);
+		GameObject.Find("UiCanvas/Image").SetActive(false);
+		GameObject.Find("AirPlane").GetComponent<AirPlane>().PlayItMan();
+		try
+		{
+			Destroy(GameObject.FindGameObjectWithTag("InstructionTag"));
+		}
+		catch
+		{
+		}
+		HEllo();
+	}
+
+	private IEnumerator TapToStartCoroutine()
+	{
+		yield return new WaitForSecondsRealtime(0.0001f);
+		Text mText = tapToStartGo.GetComponent<Text>();
+		int mFontSize = mText.fontSize;
+		mText.text = "Tap To Start";
+		if (tapToStartGo.activeSelf)
+		{
+			while (true)
+			{
+				// Cycles by text length: 12, 14, 16 characters add one more dot, any other length
+				// resets.
+				switch (mText.text.Length)
+				{
+				case 12:
+					mText.text = "Tap To Start .";
+					break;
+				case 14:
+					mText.text = "Tap To Start . .";
+					break;
+				case 16:
+					mText.text = "Tap To Start . . .";
+					break;
+				default:
+					mText.text = "Tap To Start";
+					break;
+				}
+				yield return new WaitForSecondsRealtime(0.39f);
+			}
+		}
+		yield return new WaitForSecondsRealtime(0.01f);
+	}
+
+	/// <summary>
+	/// Star count from crash, fuel used and fuel left summed: above 6 gives 3 stars, 4 to 6 gives
+	/// 2, otherwise 1; any exception gives 1.
+	/// </summary>
+	private int CalculateShowStart()
+	{
+		try
+		{
+			// Sum of crashes, fuel used and fuel left; 7 or more is 3 stars.
+			int num = carController.GetAvailCrash() + carController.GetFuelComsumed() + carController.GetFuel().GetAvailFuel();
+			if (num > 6)
+			{
+				return 3;
+			}
+			if (num > 3)
+			{
+				return 2;
+			}
+			return 1;
+		}
+		catch
+		{
+			Debug.Log("UIM");
+			return 1;
+		}
+	}
+
+	public int GetCoinScore()
+	{
+		return coinScore;
+	}
+
+	private IEnumerator BonusCoinCour()
+	{
+		yield return null;
+		carController.GetAMS().PlaySpecialAudio(1);
+		GameObject[] locGObjArr = new GameObject[5];
+		Transform mTransform = GameObject.Find("UiCanvas/TopPanal/DummyNow/Coin").transform;
+		float xx = mTransform.position.x;
+		float yy = mTransform.position.y;
+		GameObject locGObj = Resources.Load("prefab/jk") as GameObject;
+		locV3 = locGObj.transform.position;
+		locV3.x = mTransform.position.x - 155f;
+		locV3.y = mTransform.position.y + 155f;
+		locGObj.transform.position = locV3;
+		for (int i = 1; i <= 5; i++)
+		{
+			bool isBool = false;
+			// Even-numbered coins use a rotation mirrored on z so the five coins alternate
+			// direction.
+			Quaternion qur = ((i <= 1 || i % 2 != 0) ? mTransform.rotation : new Quaternion(0f, 0f, -1f * mTransform.rotation.z, 0f));
+			locGObjArr[i - 1] = Instantiate(locGObj, locGObj.transform.position, qur);
+			locGObjArr[i - 1].transform.parent = mTransform.parent;
+			if (i > 1 && i % 2 == 0)
+			{
+				locV3 = locGObjArr[i - 1].transform.localScale;
+				locV3.x -= 0.25f;
+				locGObjArr[i - 1].transform.localScale = locV3;
+				isBool = true;
+			}
+			// The x scale shrink above is overwritten here, so every coin ends at unit scale.
+			locGObjArr[i - 1].transform.localScale = Vector3.one;
+			StartCoroutine(BonusCoinAnim(locGObjArr[i - 1], xx, yy, isBool));
+			yield return new WaitForSecondsRealtime(0.15f);
+			if (i == 5)
+			{
+				yield return new WaitForSecondsRealtime(0.1f);
+				GameObject.Find("UiCanvas/TopPanal/DummyNow/Effect").SetActive(true);
+				GameObject.Find("UiCanvas/TopPanal/DummyNow/Effect").GetComponent<Rigidbody2D>().AddTorque(-3f, ForceMode2D.Impulse);
+				StartCoroutine(HideCoinEffect());
+			}
+		}
+	}
+
+	private IEnumerator HideCoinEffect()
+	{
+		yield return new WaitForEndOfFrame();
+		Color32 color32 = new Color32(255, 255, 255, 255);
+		// Fades the effect in five one-second steps from alpha 204 down to 0, then hides it.
+		for (int j = 1; j <= 5; j++)
+		{
+			switch (j)
+			{
+			case 1:
+				color32 = new Color32(255, 255, 255, 204);
+				break;
+			case 2:
+				color32 = new Color32(255, 255, 255, 153);
+				break;
+			case 3:
+				color32 = new Color32(255, 255, 255, 102);
+				break;
+			case 4:
+				color32 = new Color32(255, 255, 255, 51);
+				break;
+			case 5:
+				color32 = new Color32(255, 255, 255, 0);
+				break;
+			}
+			if (GameObject.Find("UiCanvas/TopPanal/DummyNow/Effect").activeSelf)
+			{
+				GameObject.Find("UiCanvas/TopPanal/DummyNow/Effect").GetComponent<Image>().color = color32;
+			}
+			yield return new WaitForSecondsRealtime(1f);
+			if (GameObject.Find("UiCanvas/TopPanal/DummyNow/Effect").activeSelf && j == 5)
+			{
+				GameObject.Find("UiCanvas/TopPanal/DummyNow/Effect").SetActive(value: false);
+			}
+		}
+	}
+
+	public IEnumerator BonusCoinAnim(GameObject goog, float xx, float yy, bool isBool)
+	{
+		int count = 12;
+		int minusY = 20;
+		float plusX = 16.25f;
+		float bytePlus = 10.67f;
+		float lol = 0f;
+		if (IsTab())
+		{
+			count *= 2;
+			minusY /= 2;
+			plusX = 9.5f;
+			bytePlus /= 2f;
+		}
+		minusY *= 2;
+		plusX *= 2f;
+		int i = 0;
+		while (i < count)
+		{
+			locV3 = goog.transform.position;
+			// Coin moves right and down each step, clamped to stop at the counter's position.
+			locV3.x = Mathf.Clamp(locV3.x + plusX, -1100f, xx);
+			locV3.y = Mathf.Clamp(locV3.y - (float)minusY, yy, 11000f);
+			goog.transform.position = locV3;
+			lol += (float)bytePlus;
+			yield return new WaitForSecondsRealtime(2.5E-05f * 5f);
+			if (isBool)
+			{
+				// Mirrored coins are destroyed 25 steps before the end; with count 12 this index
+				// is negative and never matches, so they are only destroyed when count is 24 or
+				// more on tablets.
+				if (i == count - 25)
+				{
+					Destroy(goog);
+				}
+			}
+			else if (i == count - 1)
+			{
+				Destroy(goog);
+			}
+			int num = i + 1;
+			i = num;
+		}
+	}
+
+	private void InitStar()
+	{
+		try
+		{
+			// Stops all star coroutines first so a second completion does not run two animations
+			// on the same images.
+			gainedStarCount = CalculateShowStart();
+			StopCoroutine(StarCourTwo(bo: true));
+			StopCoroutine(StarCourThree(bo: true));
+			StopCoroutine(StarCourTwo(bo: false));
+			StopCoroutine(StarCourThree(bo: false));
+			StopCoroutine(StarCourOne());
+			StartCoroutine(StarCourOne());
+		}
+		catch
+		{
+			StartCoroutine(StarCourOne());
+		}
+	}
+
+	public void ParkingCkick()
+	{
+		Debug.Log("Parking Ckickis activee");
+	}
+
+	private void ReportScoreCallBack(bool isBool)
+	{
+		int LeaderBoardPendingScore = 0;
+		int.TryParse(GetPrefs(Constantss.LeaderBoardPendingScore), out LeaderBoardPendingScore);
+		if (isBool)
+		{
+			LeaderBoardPendingScore = 0;
+		}
+		else
+		{
+			// A failed report keeps the target in the pending total; a successful one clears it.
+			LeaderBoardPendingScore += targetCoin;
+		}
+		SetPrefs(Constantss.LeaderBoardPendingScore, LeaderBoardPendingScore + string.Empty);
+	}
+
+	private void playSer()
+	{
+		int num = 0;
+		int num2 = 0;
+		int.TryParse(GetPrefs(Constantss.LeaderBoardPendingScore), out num2);
+		if (Social.localUser.authenticated)
+		{
+			int.TryParse(GetPrefs(Constantss.LeaderBoardLastScoreMy), out num);
+			// Reported total is last known leaderboard score plus pending unreported points plus
+			// this level's target.
+			Social.ReportScore(num + num2 + targetCoin, Constantss.LeaderBoardId, ReportScoreCallBack);
+		}
+		else
+		{
+			// When not signed in the points are queued in prefs and added to the next report.
+			SetPrefs(Constantss.LeaderBoardPendingScore, num2 + targetCoin + string.Empty);
+		}
+	}
+
+	private void sETlEVELcOMPLETui()
+	{
+		int num = 0;
+		int point = 0;
+		int.TryParse(GetPrefs(Constantss.Completed_Level), out num);
+		int.TryParse(GetPrefs(Constantss.PointsKey), out point);
+		try
+		{
+			if (GetPrefs(Constantss.SoundEnableKey).Trim() == "1")
+			{
+				audioodd.volume = 1f;
+				audioodd.Play();
+			}
+		}
+		catch
+		{
+		}
+		if (num > currentLevel)
+		{
+			playSer();
+		}
+		try
+		{
+			PlayerPrefs.SetString(Constantss.Selected_Scene_No, UnityEngine.Random.Range(1, 6) + string.Empty);
+			carController.GetAMS().SetGamepause(value: true);
+			carController.GetAMS().StopAudioSource();
+		}
+		catch
+		{
+			Debug.Log("UIM");
+		}
+		levelCompletedCanvas.SetActive(true);
+		GameObject gameObject = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/StarPanal");
+		forLevelCompleteUi = false;
+		GameObject gameObject2 = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/CoinPanall");
+		GameObject gameObject3 = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/BonusPanal");
+		GameObject gameObject4 = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/LevelCompleted");
+		GameObject gameObject5 = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/ButtonPanal");
+		// Default panel positions are captured only on the first completion, so later layout
+		// shifts start from the original positions rather than compounding.
+		if (isCompleteLeveDefPosi)
+		{
+			GetStarAnimImg();
+			starPanDefPosi = gameObject.transform.position;
+			levCompletedPanDefPosi = gameObject4.transform.position;
+			levCompButtonsPanDefPosi = gameObject5.transform.position;
+			bonusPanDefPosi = gameObject3.transform.position;
+			levCompletedPanDefPosi = gameObject4.transform.position;
+			levelCompleteCoinDefPosi = gameObject2.transform.position;
+			isCompleteLeveDefPosi = false;
+		}
+		InitStar();
+		GameObject gameObject6 = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/CoinPanall/CoinScore");
+		if (gameObject6 != null)
+		{
+			gameObject6.GetComponent<Text>().text = "Total Coins: " + (point + targetCoin) + string.Empty;
+			SetPrefs(Constantss.PointsKey, point + targetCoin + string.Empty);
+			GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/CoinPanall/Current").GetComponent<Text>().text = "Current Coins: " + targetCoin + string.Empty;
+			coinScoreText.text = targetCoin + string.Empty;
+			Debug.Log("levleel  completetetete: " + alreadyGanedCoin + currentCoinScore + "/" + coinScoreText.text + "/" + currentCoinScore + GetPrefs(Constantss.PointsKey));
+		}
+		// With no bonus the bonus panel is hidden and the other panels move to close the gap;
+		// offsets depend on screen height, with 1280 treated separately.
+		if (bonus == 0)
+		{
+			gameObject3.SetActive(false);
+			locV3 = levCompletedPanDefPosi;
+			locV3.y -= 30f;
+			gameObject4.transform.position = locV3;
+			locV3 = starPanDefPosi;
+			if (Screen.height > 1100)
+			{
+				locV3.y -= 80f;
+			}
+			else
+			{
+				locV3.y -= 70f;
+			}
+			gameObject.transform.position = locV3;
+			locV3 = bonusPanDefPosi;
+			locV3.y += 50f;
+			gameObject3.transform.position = locV3;
+			locV3 = levelCompleteCoinDefPosi;
+			if (Screen.height == 1280)
+			{
+				locV3.y -= 140f;
+			}
+			else if (Screen.height > 1100)
+			{
+				locV3.y -= 200f;
+			}
+			else
+			{
+				locV3.y -= 120f;
+			}
+			gameObject2.transform.position = locV3;
+			locV3 = levCompButtonsPanDefPosi;
+			locV3.y += 20f;
+			gameObject5.transform.position = locV3;
+			forLevelCompleteUi = true;
+		}
+		else
+		{
+			locV3 = gameObject.transform.position;
+			if (Screen.height > 1100)
+			{
+				locV3.y += 35f;
+			}
+			else
+			{
+				locV3.y += 20f;
+			}
+			gameObject.transform.position = locV3;
+			GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/BonusPanal/BonusText").GetComponent<Text>().text = bonus + string.Empty;
+		}
+		// Reset after the panel has shown it so the next level starts with no bonus.
+		bonus = 0;
+		fadePanal.SetActive(true);
+		if ((bool)carController)
+		{
+			carController.gameObject.SetActive(false);
+		}
+		// Completed level index advances only when its stored value exceeds the global level
+		// index.
+		if (num > targetCoin / 40)
+		{
+			SetPrefs(Constantss.Completed_Level, num + 1 + string.Empty);
+		}
+		int prefs = 0;
+		int.TryParse(GetPrefs(Constantss.PointsKey), out prefs);
+		// Spawners and plane are destroyed at end of frame so code still running this frame can
+		// reach them.
+		StartCoroutine(DestroyItt());
+	}
+
+	private IEnumerator DestroyItt()
+	{
+		yield return new WaitForEndOfFrame();
+		Destroy(GameObject.Find("CarSpawnerPosition"));
+		Destroy(GameObject.Find("CoinSpawnerPosition"));
+		Destroy(GameObject.Find("AirPlane"));
+	}
+
+	public void OnCross()
+	{
+		Debug.Log("isNotiValue/     :" + GetPrefs(Constantss.IsNotifyValue) + "/" + typeOfGameComplexity + "?" + currentLevel);
+		SetPrefs(Constantss.Selected_Scene_No, UnityEngine.Random.Range(1, 6) + string.Empty);
+		SetPrefs(Constantss.IsNotify, 1 + string.Empty);
+		// Level 6 wraps to level 1 of the next tier; after tier 3 it returns to level selection
+		// instead.
+		if (currentLevel == 6)
+		{
+			currentLevel = 1;
+			SetPrefs(Constantss.Selected_Level, 1 + string.Empty);
+			switch (typeOfGameComplexity)
+			{
+			case 1:
+				SetPrefs(Constantss.Selected_TypeOfGameComplexity, 2 + string.Empty);
+				typeOfGameComplexity = 2;
+				break;
+			case 2:
+				SetPrefs(Constantss.Selected_TypeOfGameComplexity, 3 + string.Empty);
+				typeOfGameComplexity = 3;
+				break;
+			case 3:
+				SceneManager.LoadScene("scene_level_selection");
+				return;
+			}
+		}
+		else
+		{
+			SetPrefs(Constantss.Selected_Level, currentLevel + string.Empty);
+		}
+		// Notification label shows the global level index, same formula as the coin target without
+		// the factor 40.
+		SetPrefs(Constantss.IsNotifyValue, 5 * (typeOfGameComplexity - 1) + currentLevel + string.Empty);
+		Debug.Log("isNotiValue/     :" + GetPrefs(Constantss.IsNotifyValue) + "/" + typeOfGameComplexity + "?" + currentLevel);
+		SceneManager.LoadSceneAsync("scene_one");
+	}
+
+	private IEnumerator MakeVisibleCar()
+	{
+		yield return new WaitForSecondsRealtime(2f);
+		carController.gameObject.SetActive(true);
+	}
+
+	private void ForAnimGameOver()
+	{
+	}
+
+	public void GameOverCarCrashZero(string resonMsg)
+	{
+		PlayerPrefs.SetString(Constantss.Selected_Scene_No, UnityEngine.Random.Range(1, 6) + string.Empty);
+		try
+		{
+			if (GetPrefs(Constantss.SoundEnableKey) == "1")
+			{
+				GameObject gameObject = Instantiate(Resources.Load("prefab/DummAudio")) as GameObject;
+				gameObject.GetComponent<AudioSource>().Play();
+			}
+			GameObject.Find("AudioManager").GetComponent<AudioManagerScript>().PlaySpecialAudio(3);
+			Debug.Log("Helllo");
+		}
+		catch
+		{
+		}
+		if (!levelCompletedCanvas.activeSelf)
+		{
+			ForAnimGameOver();
+			gameOverCanvas.SetActive(true);
+			fadePanal.SetActive(true);
+			int prefs = -1;
+			int.TryParse(GetPrefs(Constantss.PointsKey), out prefs);
+			// Substring(1) strips the leading "x" of the coin label; a label shorter than one
+			// character throws here.
+			gameOverCanvas.transform.Find("LevelCompletedPanal/CurrentCoins").gameObject.GetComponent<Text>().text = "Current Coins : " + coinScoreText.text.Trim().Substring(1);
+			int num = coinScore - prefs;
+			if (GetPrefs(Constantss.PointsKey).Length != 0)
+			{
+				int.TryParse(GetPrefs(Constantss.PointsKey), out num);
+			}
+			int prefs2 = 0;
+			int.TryParse(GetPrefs(Constantss.PointsKey), out prefs2);
+			gameOverCanvas.transform.Find("LevelCompletedPanal/TotalCoins").gameObject.GetComponent<Text>().text = "Total Coins : " + prefs2;
+			gameOverCanvas.transform.Find("LevelCompletedPanal/Reson").gameObject.GetComponent<Text>().text = resonMsg.ToLower();
+			buttons[0].gameObject.SetActive(false);
+		}
+		try
+		{
+			Destroy(GameObject.Find("UiCanvas/HealthBarSlider"));
+			Destroy(GameObject.Find("CanvasForParkingOnly"));
+			Destroy(carController.gameObject);
+		}
+		catch
+		{
+			Debug.Log("UIM_GOCCZ");
+		}
+		StartCoroutine(DestroyItt());
+	}
+
+	public void GameOver()
+	{
+		try
+		{
+			GameObject.Find("AudioManager").GetComponent<AudioManagerScript>().SetONPlay(flag: true);
+		}
+		catch
+		{
+		}
+		PlayerPrefs.SetString(Constantss.Selected_Scene_No, UnityEngine.Random.Range(1, 6) + string.Empty);
+		try
+		{
+			if (currentCoinScore >= targetCoin)
+			{
+				carController.GetAMS().PlaySpecialAudio(35);
+			}
+			else
+			{
+				carController.GetAMS().PlaySpecialAudio(3);
+			}
+			Destroy(GameObject.Find("UiCanvas/HealthBarSlider"));
+			Destroy(carController.gameObject);
+		}
+		catch
+		{
+			Debug.Log("UIM)GMEOVER");
+		}
+		int prefs = -1;
+		switch (typeOfGameComplexity)
+		{
+		case 1:
+			int.TryParse(GetPrefs(Constantss.Simple_CurrentLevel).Trim(), out prefs);
+			if (currentLevel > prefs)
+			{
+				SetPrefs(Constantss.Simple_CurrentLevel, currentLevel + string.Empty);
+			}
+			break;
+		case 2:
+			int.TryParse(GetPrefs(Constantss.Medium_CurrentLevel), out prefs);
+			if (currentLevel > prefs)
+			{
+				SetPrefs(Constantss.Medium_CurrentLevel, currentLevel + string.Empty);
+			}
+			break;
+		case 3:
+			int.TryParse(GetPrefs(Constantss.Hard_CurrentLevel), out prefs);
+			Debug.Log("obroreorewoer " + prefs + "/");
+			if (currentLevel > prefs)
+			{
+				SetPrefs(Constantss.Hard_CurrentLevel, currentLevel + string.Empty);
+			}
+			break;
+		}
+		u.D("obereee " + bonus);
+		if (trackMove == null)
+		{
+			trackMove = (TrackMove)GameObject.Find("TrackParentGameObject/Track").GetComponent(typeof(TrackMove));
+		}
+		trackMove.ResetTrackMovement();
+		// Level-complete UI is built only when the game-over panel is not already showing.
+		if (!gameOverCanvas.activeSelf)
+		{
+			sETlEVELcOMPLETui();
+			carController.GetAMS().SetGamepause(value: true);
+		}
+		// Level is incremented unconditionally; on failure the saved level is the value minus one
+		// so the same level replays.
+		currentLevel++;
+		if (currentCoinScore >= targetCoin)
+		{
+			SetPrefs(Constantss.Selected_Level, currentLevel + string.Empty);
+			SetPrefs(Constantss.ScoreKey, coinScore + string.Empty);
+			SetPrefs(Constantss.CrrntLKey, currentLevel + string.Empty);
+		}
+		else
+		{
+			SetPrefs(Constantss.Selected_Level, currentLevel - 1 + string.Empty);
+			SetPrefs(Constantss.CrrntLKey, currentLevel - 1 + string.Empty);
+		}
+		if (carController != null)
+		{
+			carController.SetMiniMaxX(currentLevel);
+		}
+		if (currentLevel == 0)
+		{
+			currentLevel = 1;
+		}
+		isOver = false;
+		u.D("oooooo   :" + targetCoin + "/" + targetScore + "/" + GetPrefs(Constantss.CrrntLKey) + "/" + currentLevel);
+		if (GameObject.Find("UiCanvas/TopPanal/DummyNow/Effect").activeSelf)
+		{
+			GameObject.Find("UiCanvas/TopPanal/DummyNow/Effect").SetActive(value: false);
+		}
+	}
+
+	private void SetButton(bool isEnable)
+	{
+		foreach (Button button in buttons)
+		{
+			button.gameObject.SetActive(isEnable);
+		}
+		// The first button is always set opposite to the others, so it stays visible while the
+		// rest are hidden and vice versa.
+		buttons[0].gameObject.SetActive(!isEnable);
+	}
+
+	private IEnumerator ResumeCounDownTimer(int sec)
+	{
+		locV3 = pauseGo.transform.position;
+		Time.timeScale = 0f;
+		pauseGo.SetActive(value: true);
+		Text textt = pauseGo.GetComponent<Text>();
+		// Countdown runs on real time because time scale stays 0 throughout; it lasts sec + 1
+		// seconds, showing 3, 2, 1 then GO.
+		float endPause = Time.realtimeSinceStartup + (float)sec + 1f;
+		float checkTime = endPause - (float)sec - 1f;
+		int coun = 3;
+		Vector3 v3 = pauseGo.transform.position;
+		v3.y += 90f;
+		while (Time.realtimeSinceStartup < endPause)
+		{
+			// Time scale is reset to 0 every frame so nothing else can unpause before the
+			// countdown ends.
+			Time.timeScale = 0f;
+			if (Time.realtimeSinceStartup >= checkTime)
+			{
+				v3 = pauseGo.transform.position;
+				if (coun == 0)
+				{
+					textt.text = "G O";
+					// With the car already destroyed the scene is reloaded instead of resuming.
+					if (carController == null)
+					{
+						SceneManager.LoadScene("scene_one");
+					}
+					else if (GameObject.Find("CanvasForParkingOnly/ABV(Clone)/cahnage") == null)
+					{
+						carController.gameObject.SetActive(value: true);
+					}
+				}
+				else
+				{
+					v3 = pauseGo.transform.position;
+					v3.y -= 50f;
+					textt.text = string.Empty + coun--;
+				}
+				checkTime += 1f;
+			}
+			yield return 0;
+			Time.timeScale = 0f;
+		}
+		pauseGo.transform.position = locV3;
+		pauseGo.SetActive(value: false);
+		carController.GetAMS().SetGamepause(value: false);
+		GamePauseDeactivated();
+		Time.timeScale = 1f;
+		buttons[0].gameObject.SetActive(true);
+	}
+
+	public void OnBackFromDontDestroyItMan()
+	{
+		if (gameOverCanvas.activeSelf)
+		{
+			SceneManager.LoadScene("scene_section_selection");
+		}
+		else if (levelCompletedCanvas.activeSelf)
+		{
+			SceneManager.LoadScene("scene_section_selection");
+		}
+		else
+		{
+			OnPause();
+		}
+	}
+
+	public void OnPause()
+	{
+		// Pause does nothing before the player has tapped to start.
+		if (!isTapToStart)
+		{
+			return;
+		}
+		try
+		{
+			dontDistroyMan.PlayButtonClickSound(GetPrefs(Constantss.SoundEnableKey) == "1");
+		}
+		catch
+		{
+			Debug.Log("UIM");
+		}
+		// Time scale doubles as the pause state: 1 pauses, anything else resumes via the countdown
+		// unless one is already running.
+		if (Time.timeScale == 1f)
+		{
+			// Pausing is ignored while the tap-to-start label still exists.
+			if (!GameObject.Find("UiCanvas/TapToStart"))
+			{
+				GamePauseActivated();
+				Time.timeScale = 0f;
+				carController.GetAMS().StopAudioSource();
+				carController.GetAMS().StopStartAudioSource();
+				carController.GetAMS().SetGamepause(value: true);
+				SetButton(isEnable: true);
+				buttons[0].gameObject.SetActive(true);
+				fadePanal.SetActive(true);
+				carController.GetFuel().StopAllCoroutines();
+			}
+		}
+		else if (!pauseGo.activeSelf)
+		{
+			SetButton(isEnable: false);
+			StartCoroutine(ResumeCounDownTimer(3));
+			fadePanal.SetActive(false);
+		}
+	}
+
+	public void RestartForGameOver()
+	{
+		SetPrefs(Constantss.IsNotify, 0 + string.Empty);
+		SceneManager.LoadSceneAsync("scene_one");
+	}
+
+	public void RestartForLevelCompleted()
+	{
+		// Restart saves the level minus one, relying on GameOver having already incremented it.
+		Restart();
+		SceneManager.LoadSceneAsync(SceneManager.GetActiveScene().buildIndex);
+	}
+
+	public void Restart()
+	{
+		SetPrefs(Constantss.IsNotify, 0 + string.Empty);
+		SetPrefs(Constantss.Selected_Level, currentLevel - 1 + string.Empty);
+		if (fadePanal.activeSelf)
+		{
+			gameOverCanvas.SetActive(false);
+			levelCompletedCanvas.SetActive(false);
+		}
+		try
+		{
+			dontDistroyMan.PlayButtonClickSound(GetPrefs(Constantss.SoundEnableKey) == "1");
+		}
+		catch
+		{
+			Debug.Log("UIM");
+		}
+		Time.timeScale = 1f;
+	}
+
+	public void OnReplay()
+	{
+		SetPrefs(Constantss.IsNotify, 0 + string.Empty);
+		try
+		{
+			if (fadePanal.activeSelf)
+			{
+				gameOverCanvas.SetActive(value: false);
+			}
+			dontDistroyMan.PlayButtonClickSound(GetPrefs(Constantss.SoundEnableKey) == "1");
+			Time.timeScale = 1f;
+			SceneManager.LoadScene("scene_one");
+		}
+		catch
+		{
+			Debug.Log("UIM");
+			Time.timeScale = 1f;
+			SceneManager.LoadScene("scene_one");
+		}
+	}
+
+	public void OnQuit()
+	{
+		SetPrefs(Constantss.IsNotify, 0 + string.Empty);
+		try
+		{
+			dontDistroyMan.PlayButtonClickSound(GetPrefs(Constantss.SoundEnableKey) == "1");
+			GameObject.Find("UiCanvas/ButtonsPanel").SetActive(false);
+		}
+		catch
+		{
+			Debug.Log("UIM");
+		}
+		u.D("Cuit caleeld");
+		SceneManager.LoadScene("scene_main_menu");
+	}
+
+	public void ExitQuestCanvasPressed(string key)
+	{
+		switch (key)
+		{
+		case "yes":
+			// Application.Quit has no effect in the editor.
+			Application.Quit();
+			break;
+		case "no":
+			StartCoroutine(ResumeCounDownTimer(3));
+			// Car is shown immediately; the countdown then keeps time frozen until it ends.
+			carController.gameObject.SetActive(value: true);
+			exitQuestCanvas.SetActive(false);
+			break;
+		}
+	}
+
+	public bool IsGameOver()
+	{
+		return isGameOver;
+	}
+
+	public bool IsGamePause()
+	{
+		return isGamePause;
+	}
+
+	public void GamePauseActivated()
+	{
+		isGamePause = true;
+	}
+
+	public void GamePauseDeactivated()
+	{
+		isGamePause = false;
+	}
+
+	public void GameOverActivated()
+	{
+		isGameOver = true;
+		Button[] array = buttons;
+		foreach (Button button in array)
+		{
+			button.gameObject.SetActive(value: true);
+		}
+	}
+
+	public void SetTimerupdatable(bool isYs)
+	{
+	}
+
+	private void FixedUpdate()
+	{
+	}
+
+	public void OnMainMenu()
+	{
+		SetPrefs(Constantss.IsNotify, 0 + string.Empty);
+		// Action is chosen by the label of the third button; other labels do nothing.
+		switch (buttons[2].GetComponentInChildren<Text>().text)
+		{
+		case "Main Menu":
+			SceneManager.LoadScene("scene_two");
+			break;
+		case "Resume":
+			// Time scale is set to 0 first so OnPause takes its resume branch.
+			Time.timeScale = 0f;
+			OnPause();
+			break;
+		}
+	}
+
+	public void OnMainMenuUiPanel()
+	{
+		SceneManager.LoadScene("scene_two");
+	}
+
+	public void OnSoundClick()
+	{
+		try
+		{
+			dontDistroyMan.PlayButtonClickSound(GetPrefs(Constantss.SoundEnableKey) == "1");
+		}
+		catch
+		{
+			Debug.Log("UIM");
+		}
+		((UICommom)GameObject.Find("UIManager").GetComponent(typeof(UICommom))).onPointerDown("sound");
+		if (isTapToStart)
+		{
+			if (GetPrefs(Constantss.SoundEnableKey) == "1")
+			{
+				carController.GetAMS().IsSoundOn(vb: true);
+			}
+			else
+			{
+				carController.GetAMS().IsSoundOn(vb: false);
+			}
+		}
+	}
+
+	public void UpdateCoinScore()
+	{
+		// Init calls this once with coinScore at -1, so both counters and the label start the
+		// level at zero coins collected.
+		coinScore++;
+		currentCoinScore++;
+		int prefs = -1;
+		coinScoreText.text = "x" + currentCoinScore + string.Empty;
+		// First bonus fires when the collected count reaches 27% of the target, rounded up: a
+		// target of 320 fires at 87.
+		prefs = Convert.ToInt32(Math.Ceiling((double)(targetCoin * 0.27f)));
+		// Only when the car collide count is -1 and the level is above 0; equality means the
+		// threshold is hit once, on the exact coin that reaches it.
+		if (currentCoinScore == prefs && carController.GetCarCollideCount() == -1 && currentLevel > 0)
+		{
+			bonus = 0;
+			// Bonus is 35% of the target rounded up: 320 gives 112.
+			bonus = Convert.ToInt32(Math.Ceiling((double)targetCoin * 0.35));
+			StartCoroutine(BonusCoinCour());
+			currentCoinScore += bonus;
+			coinScore += bonus;
+			// Clamp so the shown count never passes the target after a bonus.
+			if (currentCoinScore > targetCoin)
+			{
+				currentCoinScore = targetCoin;
+				coinScoreText.text = "x" + currentCoinScore;
+			}
+			gotFirstBonus = true;
+			// The text assigned here is replaced on the next line; only "x" plus the current count
+			// remains.
+			coinScoreText.text = "x" + (alreadyGanedCoin + currentCoinScore);
+			coinScoreText.text = "x" + currentCoinScore;
+			// A bonus can finish the level on its own, so completion is checked here as well as in
+			// Update.
+			if (currentCoinScore >= targetCoin)
+			{
+				carController.GetAMS().SetGamepause(value: true);
+				GameOver();
+				congrtsTime = Time.time + 3f;
+			}
+		}
+		prefs = Convert.ToInt32(Math.Ceiling((double)(targetCoin * 0.5f)));
+		// Levels with a global index of 7 or less never reach the second bonus.
+		if (reqLevelForSecondBonus <= 7)
+		{
+			return;
+		}
+		float num = 0f;
+		// After the first bonus the second fires at 75% and pays 20%; without it, at 35% paying
+		// 45%. For 320: 240 paying 64, or 112 paying 144.
+		if (gotFirstBonus)
+		{
+			prefs = Convert.ToInt32(Math.Ceiling((double)(targetCoin * 0.75f)));
+			num = 0.2f;
+		}
+		else
+		{
+			prefs = Convert.ToInt32(Math.Ceiling((double)(targetCoin * 0.35f)));
+			num = 0.45f;
+		}
+		if (currentCoinScore != prefs)
+		{
+			return;
+		}
+		int prefs2 = -1;
+		// The crash count is read back from the on-screen text; a non-numeric text leaves 0 and
+		// gives no bonus.
+		int.TryParse(noOfCrashText.text.Trim(), out prefs2);
+		if (prefs2 > 1)
+		{
+			isGotDoubleBonus = true;
+			bonus = 0;
+			bonus = Convert.ToInt32(Math.Ceiling((double)(targetCoin * num)));
+			StartCoroutine(BonusCoinCour());
+			currentCoinScore += bonus;
+			coinScore += bonus;
+			if (currentCoinScore > targetCoin)
+			{
+				currentCoinScore = targetCoin;
+				coinScoreText.text = string.Empty + (alreadyGanedCoin + currentCoinScore);
+			}
+			coinScoreText.text = string.Empty + currentCoinScore;
+			// After the coins are added, bonus is recomputed as the total awarded this level for
+			// the bonus panel, adding the first bonus share when it was granted.
+			bonus = (int)Math.Ceiling((double)(targetCoin * num));
+			if (gotFirstBonus)
+			{
+				bonus += (int)Math.Ceiling((double)(targetCoin * 0.35f));
+			}
+			if (currentCoinScore >= targetCoin)
+			{
+				carController.GetAMS().SetGamepause(value: true);
+				GameOver();
+				congrtsTime = Time.time + 3f;
+			}
+		}
+	}
+
+	public void ShowLeaderBoard()
+	{
+		try
+		{
+			dontDistroyMan.PlayButtonClickSound(GetPrefs(Constantss.SoundEnableKey) == "1");
+		}
+		catch
+		{
+		}
+	}
+
+	private void SetTargetCoin()
+	{
+		// Coin target grows by 40 per level across tiers of 5 levels: tier 2 level 3 gives
+		// (5*1+3)*40 = 320.
+		targetCoin = 5 * (typeOfGameComplexity - 1) + currentLevel;
+		targetCoin *= 40;
+		currentCoinScore = 0;
+		textt.gameObject.SetActive(true);
+		// Equals the global level index, e.g. 8 for tier 2 level 3; the second bonus below only
+		// runs when this is above 7.
+		reqLevelForSecondBonus = targetCoin / 40;
+	}
+
+	public int GetTypeOfGameComplexity()
+	{
+		return typeOfGameComplexity;
+	}
+
+	public int GetCurrentLevel()
+	{
+		return currentLevel;
+	}
+
+	private IEnumerator StarCourOne()
+	{
+		yield return new WaitForSecondsRealtime(1f);
+		levelCompletedCanvas.transform.Find("LevelCompletedPanal/StarPanal/Start (2)").GetComponent<Image>().color = mColor;
+		levelCompletedCanvas.transform.Find("LevelCompletedPanal/StarPanal/Start").GetComponent<Image>().color = mColor;
+		carController.GetAMS().PlayLevelCompletedStarSound(1);
+		Image oneImg = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/StarPanal/Start (1)").GetComponent<Image>();
+		oneImg.color = mColor;
+		// Advances two frames per iteration; the index jump at ++i means each pass shows a pair of
+		// sprites.
+		for (int i = 0; i < starSprites.Length - 1; i++)
+		{
+			oneImg.sprite = starSprites[i];
+			yield return new WaitForSecondsRealtime(mwait);
+			oneImg.sprite = starSprites[++i];
+			// Halfway plus two (21 with 39 sprites) the next star starts, so stars overlap rather
+			// than play one after another.
+			if (i == starSprites.Length / 2 + 2 && gainedStarCount >= 2)
+			{
+				StartCoroutine(StarCourTwo(bo: true));
+			}
+		}
+	}
+
+	private IEnumerator StarCourTwo(bool bo)
+	{
+		Image twoImg = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/StarPanal/Start").GetComponent<Image>();
+		if (bo)
+		{
+			carController.GetAMS().PlayLevelCompletedStarSound(2);
+			twoImg.color = mColor;
+		}
+		if (bo)
+		{
+			for (int j = 0; j < starSprites.Length - 1; j++)
+			{
+				twoImg.sprite = starSprites[j];
+				yield return new WaitForSecondsRealtime(mwait);
+				twoImg.sprite = starSprites[++j];
+				if (j == starSprites.Length / 2 + 2 && gainedStarCount >= 3)
+				{
+					StartCoroutine(StarCourThree(bo: true));
+				}
+			}
+		}
+		else
+		{
+			twoImg.sprite = Resources.Load("sprits/start_hollow", typeof(Sprite)) as Sprite;
+		}
+	}
+
+	private IEnumerator StarCourThree(bool bo)
+	{
+		Image threeImg = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/StarPanal/Start (2)").GetComponent<Image>();
+		threeImg.color = mColor;
+		if (bo)
+		{
+			carController.GetAMS().PlayLevelCompletedStarSound(3);
+		}
+		if (bo)
+		{
+			for (int i = 0; i < starSprites.Length - 1; i++)
+			{
+				threeImg.sprite = starSprites[i];
+				yield return new WaitForSecondsRealtime(mwait);
+				threeImg.sprite = starSprites[++i];
+			}
+		}
+		else
+		{
+			threeImg.sprite = Resources.Load("sprits/start_hollow", typeof(Sprite)) as Sprite;
+		}
+	}
+
+	private void GetStarAnimImg()
+	{
+		int num = 4;
+		// 39 frames loaded with a numeric suffix starting at 4; a missing resource leaves a null
+		// slot.
+		starSprites = new Sprite[39];
+		for (int i = 0; i < 39; i++)
+		{
+			starSprites[i] = Resources.Load("star_01/star_01/star_01_000" + num++, typeof(Sprite)) as Sprite;
+		}
+	}
+
+	/// <summary>
+	/// Shows the level notification only when the flag is "1", which OnCross sets and restart or
+	/// menu actions clear.
+	/// </summary>
+	private void HEllo()
+	{
+		string prefs = GetPrefs(Constantss.IsNotify);
+		if (prefs == "1")
+		{
+			notify.SetActive(true);
+			StopCoroutine(StopHello());
+			StartCoroutine(StopHello());
+		}
+	}
+
+	private IEnumerator StopHello()
+	{
+		RectTransform rectttt = notify.GetComponent<RectTransform>();
+		rectttt.sizeDelta = new Vector3(0f, 0f);
+		notify.GetComponent<Text>().text = "Level " + GetPrefs(Constantss.IsNotifyValue);
+		yield return new WaitForEndOfFrame();
+		rectttt.localPosition = new Vector3(0f, 0f, 0f);
+		rectttt.sizeDelta = new Vector3(0f, 0f);
+		Color mColor = notify.GetComponent<Text>().color;
+		mColor.a = 255f;
+		mColor.r = 255f;
+		mColor.g = 255f;
+		mColor.b = 255f;
+		notify.GetComponent<Text>().color = mColor;
+		for (int m = 0; m < 15; m++)
+		{
+			yield return new WaitForSecondsRealtime(0.005f);
+			rectttt.sizeDelta = new Vector3(rectttt.sizeDelta.x + 10f, rectttt.sizeDelta.y + 10f);
+		}
+		yield return new WaitForSecondsRealtime(1f);
+		Text tt = notify.GetComponent<Text>();
+		tt.color = new Color(tt.color.r, tt.color.g, tt.color.b, 1f);
+		// Text rises 55 units per iteration while fading, and is hidden once it passes 1000 units
+		// up.
+		while (true)
+		{
+			if (rectttt.localPosition.y > 1000f)
+			{
+				notify.SetActive(false);
+				break;
+			}
+			CustomOutline col = notify.GetComponent<CustomOutline>();
+			col.effectColor = new Color(255f, 255f, 255f, 1f);
+			tt.color = new Color(tt.color.r, tt.color.g, tt.color.b, tt.color.a - Time.deltaTime * 2f);
+			col.effectColor = new Color(255f, 255f, 255f, col.effectColor.a - Time.deltaTime * 4f);
+			locV3 = rectttt.localPosition;
+			locV3.y += 55f;
+			rectttt.localPosition = locV3;
+			yield return new WaitForSecondsRealtime(0.001f);
+		}
+		yield return new WaitForSecondsRealtime(0f);
+	}
+
+	/// <summary>
+	/// Alpha rises by deltaTime / t per frame, so a full fade takes about t seconds of scaled time;
+	/// it never finishes while time scale is 0.
+	/// </summary>
+	public IEnumerator FadeTextToFullAlpha(float t, Text i)
+	{
+		i.color = new Color(i.color.r, i.color.g, i.color.b, 0f);
+		while (i.color.a < 1f)
+		{
+			i.color = new Color(i.color.r, i.color.g, i.color.b, i.color.a + Time.deltaTime / t);
+			yield return null;
+		}
+	}
+
+	/// <summary>
+	/// Mirror of the fade-in, lowering alpha to 0 over about t seconds.
+	/// </summary>
+	public IEnumerator FadeTextToZeroAlpha(float t, Text i)
+	{
+		i.color = new Color(i.color.r, i.color.g, i.color.b, 1f);
+		while (i.color.a > 0f)
+		{
+			i.color = new Color(i.color.r, i.color.g, i.color.b, i.color.a - Time.deltaTime / t);
+			yield return null;
+		}
+	}
+}
