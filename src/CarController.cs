@@ -43,7 +43,7 @@ public class CarController : SharedObject, IOnGettingReward
     private UIManagerScript uiManager;
     private TrackMove trackMove;
     private FuelScript fuelScript;
-    private NewAdd NewAdMobScript;
+    private RewardAdController NewAdMobScript;
     // Use this for initialization
     void Start()
     {
@@ -192,7 +192,7 @@ public class CarController : SharedObject, IOnGettingReward
             }
             GameObject newAdMobPrefab = Instantiate(Resources.Load("prefab/NewAdd")) as GameObject;
             newAdMobPrefab.name = "NewAdMob";
-            NewAdMobScript = newAdMobPrefab.GetComponent<NewAdd>();
+            NewAdMobScript = newAdMobPrefab.GetComponent<RewardAdController>();
             Debug.Log("Helelelelelelelele   :" + NewAdMobScript.IsLoaded());
         }
         catch {
@@ -229,11 +229,11 @@ public class CarController : SharedObject, IOnGettingReward
     }
     IEnumerator MoveBack()
     {
-        D.L(this, "MoveBack");
+        Logger.Log(this, "MoveBack");
         // Waits for the end of the frame before searching the scene for enemy cars.
         yield return new WaitForEndOfFrame();
         GameObject[] enmyCars = GameObject.FindGameObjectsWithTag("EnmyCar");
-        D.L(this, "MoveBack    :  enmyCars: " + enmyCars.Length);
+        Logger.Log(this, "MoveBack    :  enmyCars: " + enmyCars.Length);
         float yPosition;
         try
         {
@@ -244,7 +244,7 @@ public class CarController : SharedObject, IOnGettingReward
             // If the player car cannot be found, 0 is used as the reference height.
             yPosition = 0f;
         }
-        D.L(this, "MoveBack    :  enmyCars: " + enmyCars.Length + "/ PositionnYYY" + yPosition);
+        Logger.Log(this, "MoveBack    :  enmyCars: " + enmyCars.Length + "/ PositionnYYY" + yPosition);
         CarSpawnerPositionScript carSpawnerPositionScript = GameObject.Find("CarSpawnerPosition").GetComponent<CarSpawnerPositionScript>();
         foreach (GameObject enmyCar in enmyCars)
         {
@@ -681,7 +681,7 @@ public class CarController : SharedObject, IOnGettingReward
                 // allowance is kept.
                 if (NewAdMobScript.IsLoaded())
                 {
-                    NewAdMobScript.ShowRewaredVideoAd();
+                    NewAdMobScript.GiveMeReward(this, "Car is dead");
                     availAdd--;
                 }
             }

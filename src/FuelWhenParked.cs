@@ -54,7 +54,7 @@ public class FuelWhenParked : SharedObject
 	private void OnCollisionEnter2D(Collision2D collision)
 	{
 		Debug.Log(string.Concat(new object[] { "oneneneenenenen :", Time.time, "?", collision.gameObject.name }));
-		D.L(string.Concat(new object[] { "oneneneenenenen :", Time.time, "?", collision.gameObject.name }));
+		Logger.Log(string.Concat(new object[] { "oneneneenenenen :", Time.time, "?", collision.gameObject.name }));
 		if (collision.gameObject.tag == "FuelFriend")
 		{
 			Debug.Log(string.Concat(new object[] { "destroyyeyeyeyeyey :", Time.time, "?", collision.gameObject.name }));

@@ -2,7 +2,6 @@ using GoogleMobileAds.Api;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Com.LuisPedroFonseca.ProCamera2D;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
@@ -94,6 +93,11 @@ public class RewardAdController : SharedObject
     /// Up to 5 tries, 0.002 s of real time apart, about 0.01 s in all. Real time keeps this running
     /// when timeScale is 0. If nothing loads, no ad shows and no close event reaches the car.
     /// </summary>
+    public bool IsLoaded()
+    {
+        return rewardBasedVideo.IsLoaded();
+    }
+
     private System.Collections.IEnumerator TryToDisplay()
     {
         for (int i = 0; i < 5; i++)

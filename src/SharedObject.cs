@@ -25,6 +25,10 @@ public class SharedObject : MonoBehaviour
     [HideInInspector]
     public static float bkSpeed;
     [HideInInspector]
+    public static Vector3 locV3;
+    [HideInInspector]
+    public static GameObject locGObj;
+    [HideInInspector]
     Utils u;
 
     //global isGear

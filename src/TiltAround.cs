@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.iOS;
 using UnityEngine.UI;
 
 public class TiltAround : MonoBehaviour

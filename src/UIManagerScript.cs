@@ -282,11 +282,11 @@ public class UIManagerScript : SharedObject
 		// StopCoroutine with a new enumerator instance does not stop the running animation; it
 		// ends only because its label is deactivated below and its loop only checks once.
 		StopCoroutine(TapToStartCoroutine());
-		coinSpawnerPositionScript.SetCarVisible(flag: true);
-		carSpawnerPositionScript.SetCarVisible(flag: true);
-		carController.SetPressedTapToStart(flag: true);
+		coinSpawnerPositionScript.SetCarVisible(true);
+		carSpawnerPositionScript.SetCarVisible(true);
+		carController.SetPressedTapToStart(true);
 		coinSpawnerPositionScript.SetTapToStart();
-		trackMove.SetTapToStart(flag: true);
+		trackMove.SetTapToStart(true);
 		tapToStartGo.SetActive(false);
 		GameObject.Find("UiCanvas/Image").SetActive(false);
 		GameObject.Find("AirPlane").GetComponent<AirPlane>().PlayItMan();
@@ -573,7 +573,7 @@ public class UIManagerScript : SharedObject
 		try
 		{
 			PlayerPrefs.SetString(Constantss.Selected_Scene_No, UnityEngine.Random.Range(1, 6) + string.Empty);
-			carController.GetAMS().SetGamepause(value: true);
+			carController.GetAMS().SetGamepause(true);
 			carController.GetAMS().StopAudioSource();
 		}
 		catch
@@ -793,7 +793,7 @@ public class UIManagerScript : SharedObject
 	{
 		try
 		{
-			GameObject.Find("AudioManager").GetComponent<AudioManagerScript>().SetONPlay(flag: true);
+			GameObject.Find("AudioManager").GetComponent<AudioManagerScript>().SetONPlay(true);
 		}
 		catch
 		{
@@ -842,7 +842,7 @@ public class UIManagerScript : SharedObject
 			}
 			break;
 		}
-		u.D("obereee " + bonus);
+		u.Print("obereee " + bonus);
 		if (trackMove == null)
 		{
 			trackMove = (TrackMove)GameObject.Find("TrackParentGameObject/Track").GetComponent(typeof(TrackMove));
@@ -852,7 +852,7 @@ public class UIManagerScript : SharedObject
 		if (!gameOverCanvas.activeSelf)
 		{
 			sETlEVELcOMPLETui();
-			carController.GetAMS().SetGamepause(value: true);
+			carController.GetAMS().SetGamepause(true);
 		}
 		// Level is incremented unconditionally; on failure the saved level is the value minus one
 		// so the same level replays.
@@ -877,7 +877,7 @@ public class UIManagerScript : SharedObject
 			currentLevel = 1;
 		}
 		isOver = false;
-		u.D("oooooo   :" + targetCoin + "/" + targetScore + "/" + GetPrefs(Constantss.CrrntLKey) + "/" + currentLevel);
+		u.Print("oooooo   :" + targetCoin + "/" + targetScore + "/" + GetPrefs(Constantss.CrrntLKey) + "/" + currentLevel);
 		if (GameObject.Find("UiCanvas/TopPanal/DummyNow/Effect").activeSelf)
 		{
 			GameObject.Find("UiCanvas/TopPanal/DummyNow/Effect").SetActive(value: false);
@@ -942,7 +942,7 @@ public class UIManagerScript : SharedObject
 		}
 		pauseGo.transform.position = locV3;
 		pauseGo.SetActive(value: false);
-		carController.GetAMS().SetGamepause(value: false);
+		carController.GetAMS().SetGamepause(false);
 		GamePauseDeactivated();
 		Time.timeScale = 1f;
 		buttons[0].gameObject.SetActive(true);
@@ -990,7 +990,7 @@ public class UIManagerScript : SharedObject
 				Time.timeScale = 0f;
 				carController.GetAMS().StopAudioSource();
 				carController.GetAMS().StopStartAudioSource();
-				carController.GetAMS().SetGamepause(value: true);
+				carController.GetAMS().SetGamepause(true);
 				SetButton(isEnable: true);
 				buttons[0].gameObject.SetActive(true);
 				fadePanal.SetActive(true);
@@ -1071,7 +1071,7 @@ public class UIManagerScript : SharedObject
 		{
 			Debug.Log("UIM");
 		}
-		u.D("Cuit caleeld");
+		u.Print("Cuit caleeld");
 		SceneManager.LoadScene("scene_main_menu");
 	}
 
@@ -1167,11 +1167,11 @@ public class UIManagerScript : SharedObject
 		{
 			if (GetPrefs(Constantss.SoundEnableKey) == "1")
 			{
-				carController.GetAMS().IsSoundOn(vb: true);
+				carController.GetAMS().IsSoundOn(true);
 			}
 			else
 			{
-				carController.GetAMS().IsSoundOn(vb: false);
+				carController.GetAMS().IsSoundOn(false);
 			}
 		}
 	}
@@ -1212,7 +1212,7 @@ public class UIManagerScript : SharedObject
 			// Update.
 			if (currentCoinScore >= targetCoin)
 			{
-				carController.GetAMS().SetGamepause(value: true);
+				carController.GetAMS().SetGamepause(true);
 				GameOver();
 				congrtsTime = Time.time + 3f;
 			}
@@ -1267,7 +1267,7 @@ public class UIManagerScript : SharedObject
 			}
 			if (currentCoinScore >= targetCoin)
 			{
-				carController.GetAMS().SetGamepause(value: true);
+				carController.GetAMS().SetGamepause(true);
 				GameOver();
 				congrtsTime = Time.time + 3f;
 			}
