@@ -45,7 +45,10 @@ public class UICommom : SharedObject
 		}
 		GameObject gameObject = GameObject.Find(text + "SoundOffBar");
 		int num = -1;
-		int.TryParse(SharedObject.GetPrefs(Constantss.SoundEnableKey), out num);
+		if (!int.TryParse(SharedObject.GetPrefs(Constantss.SoundEnableKey), out num))
+		{
+			num = -1;
+		}
 		// Only a stored value of "0" means muted. A missing or unparsable value counts as sound
 		// on.
 		if (num == 0)
@@ -130,7 +133,8 @@ public class UICommom : SharedObject
 				text = "Canvas/TopPanal/";
 				break;
 		}
-		GameObject gameObject = GameObject.Find(text + "SoundOffBar");
+		// Found through its panel: GameObject.Find does not find the bar while it is hidden.
+		GameObject gameObject = GameObject.Find(text.TrimEnd('/')).transform.Find("SoundOffBar").gameObject;
 		// The bar being visible means muted, so showing it stores "0" and hiding it stores "1".
 		if (!gameObject.activeSelf)
 		{

@@ -295,7 +295,7 @@ namespace UnityEngine.SceneManagement
         static int pending = -1;
 
         public static void AddScene(string name, Action build) { scenes.Add((name, build)); }
-        internal static void Reset() { active = new Scene(); pending = -1; }
+        internal static void Reset() { scenes.Clear(); active = new Scene(); pending = -1; }
         public static Scene GetActiveScene() { return active; }
         public static void LoadScene(string sceneName) { LoadScene(scenes.FindIndex(s => s.name == sceneName)); }
         public static void LoadScene(int sceneBuildIndex)
