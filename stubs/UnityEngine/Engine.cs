@@ -85,7 +85,7 @@ namespace UnityEngine
             SceneManager.LoadPending();
         }
 
-        public static void RunStarts()
+        static void RunStarts()
         {
             foreach (GameObject go in SceneObjects())
                 foreach (Component c in go.components.ToList())
@@ -316,7 +316,6 @@ namespace UnityEngine.SceneManagement
             Engine.UnloadScene();
             active = new Scene { name = scenes[index].name, buildIndex = index };
             scenes[index].build();
-            Engine.RunStarts();
         }
     }
 }
