@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -37,7 +38,7 @@ public class Host
                 case "send":
                     GameObject target = Resolve(words[1]);
                     object arg = words.Length < 4 ? null : ParseArg(string.Join(" ", words.Skip(3)));
-                    target.SendMessage(words[2], arg);
+                    Send(target, words[2], arg);
                     return "sent " + words[2] + (arg == null ? "" : "(" + arg + ")") + " to " + target.name;
                 case "click": return Pointer(rest, EventTriggerType.PointerClick, Vector2.zero);
                 case "down":
@@ -77,6 +78,16 @@ public class Host
         GameObject go = GameObject.Find(path) ?? Engine.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == path);
         if (go == null) throw new ArgumentException("no active object " + path);
         return go;
+    }
+
+    /// <summary>SendMessage, or with "Type.Method" the one behaviour a button is wired to.</summary>
+    static void Send(GameObject target, string method, object arg)
+    {
+        if (!method.Contains(".")) { target.SendMessage(method, arg); return; }
+        string[] parts = method.Split('.');
+        Component c = target.GetComponents<Component>().First(x => x.GetType().Name == parts[0]);
+        try { c.GetType().GetMethod(parts[1]).Invoke(c, arg == null ? null : new[] { arg }); }
+        catch (TargetInvocationException e) { Debug.Log(e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
     }
 
     static object ParseArg(string arg)

@@ -101,10 +101,10 @@ public static class Scenes
         script.loaderImage = Text(Make("Loader", canvas, active: false), "Loading...");
         GameObject scroll = Make("ScrollView", canvas);
         scroll.AddComponent<ScrollViewScript>();
-        // Tier 3 is not open in this build of the scene.
+        // The last tile is not open in this build of the scene.
         for (int n = 1; n <= 15; n++)
         {
-            Make(n + ",Level" + n + (n <= 10 ? "/unlock" : "/lock"), scroll).AddComponent<ImgClickAction>();
+            Make(n + ",Level" + n + (n < 15 ? "/unlock" : "/lock"), scroll).AddComponent<ImgClickAction>();
         }
         Make("LevelMenu").AddComponent<UICommom>();
     }

@@ -1022,10 +1022,11 @@ public class UIManagerScript : SharedObject
 	{
 		SetPrefs(Constantss.IsNotify, 0 + string.Empty);
 		SetPrefs(Constantss.Selected_Level, currentLevel - 1 + string.Empty);
+		// The level-complete canvas stays up until the scene reloads: hidden, it would let Update
+		// complete the level again.
 		if (fadePanal.activeSelf)
 		{
 			gameOverCanvas.SetActive(false);
-			levelCompletedCanvas.SetActive(false);
 		}
 		try
 		{

@@ -65,6 +65,16 @@ namespace UnityEngine
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
         public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
+        /// <summary>The unit quaternion; one of zero length reads as identity.</summary>
+        public Quaternion normalized
+        {
+            get
+            {
+                float m = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
+                return m < 1e-6f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
+            }
+        }
+
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
             return new Quaternion(
