@@ -228,7 +228,6 @@ namespace UnityEngine
             set { Vector3 world = position; SetParentLocal(value); position = world; }
         }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
 
         public void SetParentLocal(Transform newParent)
         {
