@@ -42,9 +42,14 @@ public class FuelScript : SharedObject
         }
         else if (fuelImage.fillAmount < lowMark && lowFuelPickup == null)
         {
-            float[] minMax = GetMiniMaxX(0);
-            lowFuelPickup = Instantiate(fuelPrefab, new Vector3(Random.Range(minMax[0], minMax[1]), 6f, -1f), Quaternion.identity);
+            lowFuelPickup = DropAboveRoad(fuelPrefab);
         }
+    }
+
+    private GameObject DropAboveRoad(GameObject pickup)
+    {
+        float[] minMax = GetMiniMaxX(0);
+        return Instantiate(pickup, new Vector3(Random.Range(minMax[0], minMax[1]), 6f, -1f), Quaternion.identity);
     }
 
     private void Park()
@@ -98,8 +103,7 @@ public class FuelScript : SharedObject
 
     public void GetFuelWhenParked()
     {
-        float[] minMax = GetMiniMaxX(0);
-        Instantiate(fuelWhenParkedPrefab, new Vector3(Random.Range(minMax[0], minMax[1]), 6f, -1f), Quaternion.identity);
+        DropAboveRoad(fuelWhenParkedPrefab);
         noOfFuelWhenParked++;
         fuelDroppedWhenParked++;
     }
