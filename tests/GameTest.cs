@@ -72,6 +72,17 @@ public abstract class GameTest
         Do("frames 130");
     }
 
+    /// <summary>A race in which three enemy cars have taken the car's lives; returns the cars on the
+    /// road, the farthest first.</summary>
+    protected GameObject[] RaceToSaveMe()
+    {
+        Race();
+        Do("frames 300");
+        GameObject[] enemies = Enemies();
+        foreach (GameObject enemy in enemies.Take(3)) Crash(enemy);
+        return enemies;
+    }
+
     /// <summary>Collects coins until the level-complete canvas shows.</summary>
     protected void CompleteLevel()
     {

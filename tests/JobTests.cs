@@ -242,10 +242,7 @@ public class JobTests : GameTest
     [Fact]
     public void J11_SaveMeByRewardedAd()
     {
-        Race();
-        Do("frames 300");
-        GameObject[] enemies = Enemies();
-        foreach (GameObject enemy in enemies.Take(3)) Crash(enemy);
+        RaceToSaveMe();
         GameObject first = GameObject.FindGameObjectsWithTag("EnmyCar")[0];
         float y = first.transform.position.y;
         Do("send NewCarPlayer SaveMe Yes", "frames 1");
@@ -255,9 +252,7 @@ public class JobTests : GameTest
         Assert.False(Shown("UiCanvas/SaveMe"));
         Assert.True(y <= 1f ? first == null : first.transform.position.y > y + 7f);
 
-        Race();
-        Do("frames 300");
-        foreach (GameObject enemy in Enemies().Take(3)) Crash(enemy);
+        RaceToSaveMe();
         Do("send NewCarPlayer SaveMe No", "frames 2");
         Assert.Equal("car is dead", TextOf("GameOverCanvas/LevelCompletedPanal/Reson"));
     }

@@ -85,10 +85,7 @@ public class RuleTests : GameTest
     [Fact]
     public void SaveMeIsOfferedOnce()
     {
-        Race();
-        Do("frames 300");
-        GameObject[] enemies = Enemies();
-        foreach (GameObject enemy in enemies.Take(3)) Crash(enemy);
+        GameObject[] enemies = RaceToSaveMe();
         Do("send NewCarPlayer SaveMe Yes", "frames 1");
         Assert.Equal("1", TextOf("UiCanvas/AliveText"));
         Crash(enemies[3]);
