@@ -56,6 +56,11 @@ public class Host
                 case "axis":
                     Input.horizontal = Num(words[1]);
                     return "axis " + words[1];
+                case "type":
+                    InputField field = Resolve(words[1]).GetComponent<InputField>();
+                    field.text = rest.Substring(words[1].Length).Trim();
+                    field.onValueChanged.Invoke(field.text);
+                    return "typed \"" + field.text + "\" in " + field.name;
                 case "pref":
                     PlayerPrefs.SetString(words[1], words.Length > 2 ? string.Join(" ", words.Skip(2)) : "");
                     return "pref " + words[1] + " = " + PlayerPrefs.GetString(words[1]);

@@ -167,7 +167,10 @@ public static class Scenes
         Text(notify);
         notify.AddComponent<CustomOutline>();
         GameObject tilt = Make("TiltPanal", ui);
-        tilt.AddComponent<TiltAround>().mInputField = Make("SpeedField", tilt).AddComponent<InputField>();
+        TiltAround tiltAround = tilt.AddComponent<TiltAround>();
+        tiltAround.mInputField = Make("SpeedField", tilt).AddComponent<InputField>();
+        // Typing in the speed field reaches TiltAround, as its On Value Changed is wired.
+        tiltAround.mInputField.onValueChanged.AddListener(text => tiltAround.OnValueChanged());
 
         GameObject audio = Make("AudioManager");
         AudioManagerScript ams = audio.AddComponent<AudioManagerScript>();

@@ -89,15 +89,15 @@ public class RewardAdController : SharedObject
     {
     }
 
-    /// <summary>
-    /// Up to 5 tries, 0.002 s of real time apart, about 0.01 s in all. Real time keeps this running
-    /// when timeScale is 0. If nothing loads, no ad shows and no close event reaches the car.
-    /// </summary>
     public bool IsLoaded()
     {
         return rewardBasedVideo.IsLoaded();
     }
 
+    /// <summary>
+    /// Up to 5 tries, 0.002 s of real time apart, about 0.01 s in all. Real time keeps this running
+    /// when timeScale is 0. If nothing loads, no ad shows and no close event reaches the car.
+    /// </summary>
     private System.Collections.IEnumerator TryToDisplay()
     {
         for (int i = 0; i < 5; i++)

@@ -164,11 +164,13 @@ public class JobTests : GameTest
         Do("frames 30");
         Assert.Equal(new Vector3(2f, -3f, 0f), car.position);
 
-        Get<InputField>("UiCanvas/TiltPanal/SpeedField").text = " 300 ";
-        Do("send UiCanvas/TiltPanal OnValueChanged");
+        Do("type UiCanvas/TiltPanal/SpeedField 300");
         Assert.Equal("300", Pref("HelloOne"));
         Do("send UIManager OnReplay", "frames 2");
         Assert.Equal(300f, Get<TiltAround>("UiCanvas/TiltPanal").speed);
+        Do("type UiCanvas/TiltPanal/SpeedField", "send UIManager OnReplay", "frames 2");
+        Assert.Equal("", Pref("HelloOne"));
+        Assert.Equal(500f, Get<TiltAround>("UiCanvas/TiltPanal").speed);
     }
 
     [Fact]

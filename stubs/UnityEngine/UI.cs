@@ -83,5 +83,6 @@ namespace UnityEngine.UI
     public class InputField : Behaviour
     {
         public string text = string.Empty;
+        public Events.UnityEvent<string> onValueChanged = new Events.UnityEvent<string>();
     }
 }
