@@ -61,8 +61,8 @@ public class AirPlane : MonoBehaviour
 
     private void SetTapToStart()
     {
-        // The delay is Time.time plus 5, so a call at time 10 spawns first after 15 seconds; the
-        // interval is drawn once and stays fixed.
-        InvokeRepeating("InstantItMan", Time.time + 5f, Random.Range(20.75f, 35.25f));
+        // The first plane comes 5 seconds after the call; the interval is drawn once and stays
+        // fixed.
+        InvokeRepeating("InstantItMan", 5f, Random.Range(20.75f, 35.25f));
     }
 }

@@ -94,7 +94,6 @@ public class AudioManagerScript : SharedObject
     {
         fuelLowSound = iasFIle;
         fuelLow.Stop();
-        fuelLow = null;
     }
     void Update()
     {
@@ -341,7 +340,8 @@ public class AudioManagerScript : SharedObject
                 break;
         }
         aso.clip = Resources.Load(st) as AudioClip;
-        aso.Play();
+        if (isSoundOn)
+            aso.Play();
     }
     public void SetGameOver(bool boolll)
     {

@@ -248,14 +248,12 @@ public class CarController : SharedObject, IOnGettingReward
         CarSpawnerPositionScript carSpawnerPositionScript = GameObject.Find("CarSpawnerPosition").GetComponent<CarSpawnerPositionScript>();
         foreach (GameObject enmyCar in enmyCars)
         {
-            // An enemy whose y minus 4 is at or below the player's y is destroyed, the spawner
-            // count is decremented and the loop stops. Cars visited before it are moved back; cars
-            // after it are left as they are.
+            // An enemy whose y minus 4 is at or below the player's y is destroyed and the spawner
+            // count is decremented; every other car is moved back.
             if (enmyCar.transform.position.y - 4f <= yPosition)
             {
                 carSpawnerPositionScript.DecrementCount();
                 Destroy(enmyCar);
-                break;
             }
             else
             {
@@ -478,7 +476,8 @@ public class CarController : SharedObject, IOnGettingReward
             {
                 currentCollideCarnAME = collision.gameObject.name;
                 StartCoroutine(MakeGone());
-                Handheld.Vibrate();
+                if (GetPrefs(Constantss.VibrateEnableKey) == Constantss.Vibrate_ON)
+                    Handheld.Vibrate();
                 if (collideCount == -1)
                 {
                     collideCount = 1;
@@ -666,8 +665,8 @@ public class CarController : SharedObject, IOnGettingReward
 
     }
     /// <summary>
-    /// Only the exact string "Yes" tries the ad. Any other message, or an exception while showing
-    /// the ad, ends the game through OnGettingReward(false).
+    /// Only the exact string "Yes" tries the ad. Any other message, an ad that is not loaded, or an
+    /// exception while showing the ad, ends the game through OnGettingReward(false).
     /// </summary>
     public void SaveMe(string msg)
     {
@@ -677,12 +676,15 @@ public class CarController : SharedObject, IOnGettingReward
             try
             {
                 StartCoroutine(MoveBack());
-                // If the ad is not loaded here, nothing more is done in this method and the
-                // allowance is kept.
+                // If the ad is not loaded here, the game ends and the allowance is kept.
                 if (NewAdMobScript.IsLoaded())
                 {
                     NewAdMobScript.GiveMeReward(this, "Car is dead");
                     availAdd--;
+                }
+                else
+                {
+                    OnGettingReward(false);
                 }
             }
             catch {

@@ -130,7 +130,7 @@ public class CarSpawnerPositionScript : SharedObject {
         SetMiniMaxX(0);
         // The count is corrected every 10 seconds from the live tagged objects, so any missed
         // decrement cannot block spawning for good.
-        InvokeRepeating("ResetNoOfPresentedEnmyCar", Time.time + 10, 10);
+        InvokeRepeating("ResetNoOfPresentedEnmyCar", 10, 10);
     }
     private void ResetNoOfPresentedEnmyCar() {
         try {

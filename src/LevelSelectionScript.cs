@@ -22,6 +22,8 @@ public class LevelSelectionScript : SharedObject {
 		dontDistroyMan = GameObject.Find ("DontDistroyMan").GetComponent (typeof(DontDistroyMan)) as DontDistroyMan;
 
 		CameraProject ();
+
+		int.TryParse (GetPrefs (Constantss.Completed_Level), out completedLevel);
 			
 		string scor = GetPrefs (Constantss.PointsKey);
 

@@ -24,9 +24,9 @@ public class ObjectBlinker: MonoBehaviour {
     }
     void Hello()
     {
-        // The first toggle comes one second after Time.time, then every 0.25 s. A full on-off
+        // The first toggle comes one second after Start, then every 0.25 s. A full on-off
         // blink therefore takes 0.5 s.
-        InvokeRepeating("Hello2", Time.time + 1, 0.25f);
+        InvokeRepeating("Hello2", 1, 0.25f);
     }
     void Hello2()
     {

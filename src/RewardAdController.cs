@@ -96,7 +96,7 @@ public class RewardAdController : SharedObject
 
     /// <summary>
     /// Up to 5 tries, 0.002 s of real time apart, about 0.01 s in all. Real time keeps this running
-    /// when timeScale is 0. If nothing loads, no ad shows and no close event reaches the car.
+    /// when timeScale is 0. If nothing loads, no ad shows and the car hears of no reward.
     /// </summary>
     private System.Collections.IEnumerator TryToDisplay()
     {
@@ -105,11 +105,12 @@ public class RewardAdController : SharedObject
             if (rewardBasedVideo.IsLoaded())
             {
                 rewardBasedVideo.Show();
-                break;
+                yield break;
             }
             RequestRewardBasedVideo();
             yield return new WaitForSecondsRealtime(0.002f);
         }
+        FixRewared(false);
         
     }
 

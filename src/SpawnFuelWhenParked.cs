@@ -8,9 +8,9 @@ public class SpawnFuelWhenParked : MonoBehaviour
     {
         count = 4;
         script = GameObject.Find("UiCanvas/HealthBarSlider").GetComponent<FuelScript>();
-        // The first grant comes Time.time + 2 s after Start and then every 10 s; count stops it
-        // after four grants.
-        InvokeRepeating("SpawnFuel", Time.time + 2, 10);
+        // The first grant comes 2 s after Start and then every 10 s; count stops it after four
+        // grants.
+        InvokeRepeating("SpawnFuel", 2, 10);
     }
 
     void SpawnFuel()

@@ -147,7 +147,7 @@ public class UICommom : SharedObject
 			gameObject.SetActive(false);
 		}
 		AudioSource component = GameObject.Find("DontDistroyMan/AudioManager").GetComponent<AudioSource>();
-		// In scene_one the car's audio manager is switched from InitSound instead of here.
+		// In scene_one the car's audio manager is switched instead.
 		if (SceneManager.GetActiveScene().name != "scene_one")
 		{
 			if (SharedObject.GetPrefs(Constantss.SoundEnableKey) == "1")
@@ -156,6 +156,11 @@ public class UICommom : SharedObject
 				return;
 			}
 			component.Stop();
+		}
+		else
+		{
+			GameObject.Find("NewCarPlayer").GetComponent<CarController>().GetAMS()
+				.IsSoundOn(SharedObject.GetPrefs(Constantss.SoundEnableKey) == "1");
 		}
 	}
 }

@@ -671,9 +671,9 @@ public class UIManagerScript : SharedObject
 		{
 			carController.gameObject.SetActive(false);
 		}
-		// Completed level index advances only when its stored value exceeds the global level
+		// Completed level index advances only when its stored value is below the global level
 		// index.
-		if (num > targetCoin / 40)
+		if (num < targetCoin / 40)
 		{
 			SetPrefs(Constantss.Completed_Level, num + 1 + string.Empty);
 		}
@@ -1256,9 +1256,9 @@ public class UIManagerScript : SharedObject
 			if (currentCoinScore > targetCoin)
 			{
 				currentCoinScore = targetCoin;
-				coinScoreText.text = string.Empty + (alreadyGanedCoin + currentCoinScore);
+				coinScoreText.text = "x" + (alreadyGanedCoin + currentCoinScore);
 			}
-			coinScoreText.text = string.Empty + currentCoinScore;
+			coinScoreText.text = "x" + currentCoinScore;
 			// After the coins are added, bonus is recomputed as the total awarded this level for
 			// the bonus panel, adding the first bonus share when it was granted.
 			bonus = (int)Math.Ceiling((double)(targetCoin * num));
@@ -1386,12 +1386,12 @@ public class UIManagerScript : SharedObject
 	private void GetStarAnimImg()
 	{
 		int num = 4;
-		// 39 frames loaded with a numeric suffix starting at 4; a missing resource leaves a null
-		// slot.
+		// 39 frames loaded with a four-digit numeric suffix starting at 0004; a missing resource
+		// leaves a null slot.
 		starSprites = new Sprite[39];
 		for (int i = 0; i < 39; i++)
 		{
-			starSprites[i] = Resources.Load("star_01/star_01/star_01_000" + num++, typeof(Sprite)) as Sprite;
+			starSprites[i] = Resources.Load("star_01/star_01/star_01_" + (num++).ToString("0000"), typeof(Sprite)) as Sprite;
 		}
 	}
 
@@ -1432,6 +1432,8 @@ public class UIManagerScript : SharedObject
 		yield return new WaitForSecondsRealtime(1f);
 		Text tt = notify.GetComponent<Text>();
 		tt.color = new Color(tt.color.r, tt.color.g, tt.color.b, 1f);
+		CustomOutline col = notify.GetComponent<CustomOutline>();
+		col.effectColor = new Color(255f, 255f, 255f, 1f);
 		// Text rises 55 units per iteration while fading, and is hidden once it passes 1000 units
 		// up.
 		while (true)
@@ -1441,8 +1443,6 @@ public class UIManagerScript : SharedObject
 				notify.SetActive(false);
 				break;
 			}
-			CustomOutline col = notify.GetComponent<CustomOutline>();
-			col.effectColor = new Color(255f, 255f, 255f, 1f);
 			tt.color = new Color(tt.color.r, tt.color.g, tt.color.b, tt.color.a - Time.deltaTime * 2f);
 			col.effectColor = new Color(255f, 255f, 255f, col.effectColor.a - Time.deltaTime * 4f);
 			locV3 = rectttt.localPosition;

@@ -87,6 +87,10 @@ public class JobTests : GameTest
         Assert.Equal("1", Pref(Constantss.Selected_Level));
         Do("frames 1");
         Assert.Equal("scene_one", Scene());
+
+        Open("scene_level_selection", (Constantss.Completed_Level, "2"));
+        Do("send ThisScript OnLevelSelected 3", "frames 1");
+        Assert.Equal("scene_one", Scene());
     }
 
     [Fact]
@@ -223,6 +227,7 @@ public class JobTests : GameTest
         float speed = track.GetPlus();
         Do("collide NewCarPlayer " + enemies[0].name);
         Assert.Equal("2", TextOf("UiCanvas/AliveText"));
+        Assert.Equal(0, Engine.vibrations);
         Assert.True(Shown("CrashEffect"));
         Assert.True(Get<AudioManagerScript>("AudioManager").GetcarshAudioSource().isPlaying);
         Do("frames 6");
@@ -245,14 +250,14 @@ public class JobTests : GameTest
     public void J11_SaveMeByRewardedAd()
     {
         RaceToSaveMe();
-        GameObject first = GameObject.FindGameObjectsWithTag("EnmyCar")[0];
-        float y = first.transform.position.y;
+        GameObject[] cars = GameObject.FindGameObjectsWithTag("EnmyCar");
+        float[] ys = cars.Select(c => c.transform.position.y).ToArray();
         Do("send NewCarPlayer SaveMe Yes", "frames 1");
         Assert.Equal("1", TextOf("UiCanvas/AliveText"));
         Assert.NotNull(Get<SpriteRenderer>("NewCarPlayer").sprite);
         Assert.NotNull(Get<PolygonCollider2D>("NewCarPlayer"));
         Assert.False(Shown("UiCanvas/SaveMe"));
-        Assert.True(y <= 1f ? first == null : first.transform.position.y > y + 7f);
+        Assert.All(cars.Zip(ys), p => Assert.True(p.Second <= 1f ? p.First == null : p.First.transform.position.y > p.Second + 7f));
 
         RaceToSaveMe();
         Do("send NewCarPlayer SaveMe No", "frames 2");
@@ -283,6 +288,7 @@ public class JobTests : GameTest
         Assert.True(fuel.fillAmount > 0.6f);
 
         Race();
+        Do("frames 300");
         fuel = Get<Image>("UiCanvas/HealthBarSlider");
         fuel.fillAmount = 0.001f;
         Do("down UiCanvas/GearButton 620 150", "frames 300");
@@ -295,7 +301,7 @@ public class JobTests : GameTest
     [Fact]
     public void J13_LevelComplete()
     {
-        Race(1, 1, 1, (Constantss.PointsKey, "100"), (Constantss.Completed_Level, "5"));
+        Race(1, 1, 1, (Constantss.PointsKey, "100"), (Constantss.Completed_Level, "5"), (Constantss.SoundEnableKey, "0"));
         CompleteLevel();
         Assert.Equal("Total Coins: 140", TextOf("LevelCompletedCanvas/LevelCompletedPanal/CoinPanall/CoinScore"));
         Assert.Equal("Current Coins: 40", TextOf("LevelCompletedCanvas/LevelCompletedPanal/CoinPanall/Current"));
@@ -305,14 +311,17 @@ public class JobTests : GameTest
         Assert.Equal("40", Pref(Constantss.LeaderBoardPendingScore));
         Do("frames 200");
         Assert.NotNull(Get<Image>("LevelCompletedCanvas/LevelCompletedPanal/StarPanal/Start (2)").sprite);
+        Assert.Equal("star_01_0041", Get<Image>("LevelCompletedCanvas/LevelCompletedPanal/StarPanal/Start (1)").sprite.name);
+        Assert.DoesNotContain(Find("AudioManager").GetComponents<AudioSource>(), s => s.isPlaying);
         Assert.False(Shown("CarSpawnerPosition") || Shown("CoinSpawnerPosition") || Shown("AirPlane"));
     }
 
     [Fact]
     public void J14_NextLevelAndRestarts()
     {
-        Race(1, 2);
+        Race(1, 2, 1, (Constantss.Completed_Level, "1"));
         CompleteLevel();
+        Assert.Equal("2", Pref(Constantss.Completed_Level));
         Do("send UIManager OnCross", "frames 2");
         Assert.Equal("3", Pref(Constantss.Selected_Level));
         Do("send UIManager TapToStart", "frames 1");
@@ -402,6 +411,11 @@ public class JobTests : GameTest
         Assert.Equal("1", Pref(Constantss.SoundEnableKey));
         Assert.False(Shown("UiCanvas/TopPanal/SoundOffBar"));
         Assert.True(engine.isPlaying);
+
+        Open("scene_one", (Constantss.Selected_TypeOfGameComplexity, "1"), (Constantss.Selected_Level, "1"), (Constantss.Selected_Scene_No, "1"));
+        engine = Get<AudioManagerScript>("AudioManager").GetAudioSource();
+        Do("send UIManager UIManagerScript.OnSoundClick", "send UIManager TapToStart", "frames 30");
+        Assert.False(engine.isPlaying);
     }
 
     [Fact]
@@ -425,7 +439,9 @@ public class JobTests : GameTest
     [Fact]
     public void J19_SmallBehaviours()
     {
-        string log = Log(() => Open("scene_main_menu"));
+        Open("scene_level_selection");
+        Do("frames 120");
+        string log = Log(() => Do("send LevelMenu onPointerDown home", "frames 2"));
         Assert.Contains("RGBA(0.750, 0.000, 0.250, 0.750)", log);
         Assert.NotNull(Camera.main.GetComponent<Physics2DRaycaster>());
         GameObject blinker = Find("Blinker");

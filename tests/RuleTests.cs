@@ -62,7 +62,7 @@ public class RuleTests : GameTest
         for (int i = 0; i < 87; i++) Manager().UpdateCoinScore();
         Assert.Equal("x199", TextOf("UiCanvas/TopPanal/CoinScore"));
         for (int i = 0; i < 41; i++) Manager().UpdateCoinScore();
-        Assert.Equal("304", TextOf("UiCanvas/TopPanal/CoinScore"));
+        Assert.Equal("x304", TextOf("UiCanvas/TopPanal/CoinScore"));
 
         Race(2, 2);
         for (int i = 0; i < 76 + 36; i++) Manager().UpdateCoinScore();
