@@ -25,7 +25,7 @@ public class AirPlane : MonoBehaviour
         SetTapToStart();
     }
 
-    IEnumerator Hello()
+    IEnumerator StartSecondFlight()
     {
         while (true)
         {
@@ -52,11 +52,11 @@ public class AirPlane : MonoBehaviour
     void InstantItMan()
     {
         int val = Random.Range(1, 15);
-        GameObject go2 = Instantiate(planeGo[0]);
-        Vector3 goLocalScale = go2.transform.localScale;
+        GameObject plane = Instantiate(planeGo[0]);
+        Vector3 planeScale = plane.transform.localScale;
         // Doubles the prefab's scale, for example 0.5 becomes 1.
-        goLocalScale = goLocalScale * 2f;
-        go2.transform.localScale = goLocalScale;
+        planeScale = planeScale * 2f;
+        plane.transform.localScale = planeScale;
     }
 
     private void SetTapToStart()

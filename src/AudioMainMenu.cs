@@ -3,11 +3,11 @@ using UnityEngine;
 public class AudioMainMenu : SharedObject
 {
     public AudioSource audioSource_dum;
-    private bool isOnece;
+    private bool isOnce;
     // Use this for initialization
     void Start()
     {
-        isOnece = true;
+        isOnce = true;
         // Playback starts 5 seconds into the clip.
         audioSource_dum.time = 5;
     }
@@ -17,16 +17,15 @@ public class AudioMainMenu : SharedObject
     {
         // Checked every frame until the music starts once; after that the preference is no longer
         // read.
-        if (isOnece)
+        if (isOnce)
         {
-            bool isPlay = false;
             // Music plays only when the stored value is exactly "1".
-            isPlay = (SharedObject.GetPrefs(Constantss.SoundEnableKey) == "1" ? true : false);
+            bool isPlay = SharedObject.GetPrefs(Constantss.SoundEnableKey) == "1";
 
             if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "scene_one" && isPlay)
             {
                 audioSource_dum.Play();
-                isOnece = false;
+                isOnce = false;
             }
             else
             {

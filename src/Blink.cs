@@ -3,56 +3,56 @@ using UnityEngine.UI;
 
 public class Blink : MonoBehaviour {
 	private Vector3 locV3;
-	private bool isB;
-	private bool isUnit, dummy;
+	private bool isGrowing;
+	private bool isUnitScale, dummy;
 	private Image img;
     public Image checkImg;
 
-	private float delimeter;
-	private float ret;
+	private float nextTick;
+	private float tickInterval;
 
 	void Start ()
 	{			
-	    delimeter = 2.0f;
-			isB = true;
+	    nextTick = 2.0f;
+			isGrowing = true;
 
             img = gameObject.GetComponent<Image>();
 
-		ret = 0.2f;
+		tickInterval = 0.2f;
 	}
 
 	void FixedUpdate()
 	{
-		if (Time.time > delimeter) {
+		if (Time.time > nextTick) {
                 // fillAmount runs from 0 to 1, so this fires below 0.195.
                 if ((checkImg.fillAmount * 100) < 19.5f)
                     FuelAnim();
             else
             {
-                SetUnityScale();
+                SetUnitScale();
             }
 	        // Advancing from the previous deadline rather than from Time.time keeps ticks at 2.0,
 	        // 2.2, 2.4 s even when physics steps arrive late.
-	        delimeter += ret;
+	        nextTick += tickInterval;
 		}
 	}
 
-	float SetUnityScale()
+	float SetUnitScale()
 	{
-		// The reset runs once per exit from the warning, because FuelAnim clears isUnit.
-		if (!isUnit)
+		// The reset runs once per exit from the warning, because FuelAnim clears isUnitScale.
+		if (!isUnitScale)
 		{	
 			transform.localScale = Vector3.one;
 			img.color = new Color32(255, 255,255,255);
-			isUnit = true;
+			isUnitScale = true;
 		}
-		return ret;
+		return tickInterval;
 	}
 
 	public float FuelAnim()
 	{
-		isUnit = false;
-		if (isB)
+		isUnitScale = false;
+		if (isGrowing)
 		{
 			// All five steps run within one call, so only the last is ever drawn: scale grows by
 			// 0.5, capped at 1, and alpha ends at 255.
@@ -114,8 +114,8 @@ public class Blink : MonoBehaviour {
 
 
 		// Alternating direction each tick produces the pulse, one half-cycle per 0.2 s.
-		isB = !isB;
+		isGrowing = !isGrowing;
 
-		return ret;
+		return tickInterval;
 	}
 }

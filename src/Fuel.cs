@@ -3,7 +3,7 @@ using UnityEngine;
 public class Fuel : SharedObject
 {
 
-    private bool isBool;
+    private bool isTiltingUp;
 
     private float minX, maxX;
     private Vector3 v3Mine;
@@ -11,7 +11,7 @@ public class Fuel : SharedObject
     private Vector3 pivotPosition;
     void Start()
     {
-        isBool = true;
+        isTiltingUp = true;
         float[] minMax = GetMiniMaxX(0);
         minX = minMax[0];
         maxX = minMax[1];
@@ -21,9 +21,9 @@ public class Fuel : SharedObject
         transform.rotation = Quaternion.Euler(rotation);
         pivotPosition = transform.position;
         pivotPosition.x += 0.5f;
-        Vector3 lolve = transform.position;
-        lolve.z = -1;
-        gameObject.transform.position = lolve;
+        Vector3 position = transform.position;
+        position.z = -1;
+        gameObject.transform.position = position;
         try
         {
             // Objects without a SpriteRenderer skip this step without error.
@@ -79,15 +79,15 @@ public class Fuel : SharedObject
         Vector3 rotation = transform.rotation.eulerAngles;
         // One degree per step. The tilt swings between about 11 and 36 degrees, reversing when it
         // leaves 12–35.
-        rotation.z = isBool ? rotation.z + 1f : rotation.z - 1f;
+        rotation.z = isTiltingUp ? rotation.z + 1f : rotation.z - 1f;
         if (rotation.z > 35)
         {
-            isBool = false;
+            isTiltingUp = false;
         }
         else if (rotation.z < 12)
         {
-            isBool = true;
+            isTiltingUp = true;
         }
-        transform.Rotate(isBool ? Vector3.forward : Vector3.back);
+        transform.Rotate(isTiltingUp ? Vector3.forward : Vector3.back);
     }
 }

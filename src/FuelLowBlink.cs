@@ -3,35 +3,35 @@ using UnityEngine.UI;
 
 public class FuelLowBlink : MonoBehaviour
 {
-    private float delimeter;
+    private float nextTick;
     public Image checkImg;
     public GameObject parkingCanvas;
 
-    private bool isBool;
+    private bool isMovingDown;
     private float val ;
-    private float ret;
+    private float tickInterval;
     void Start()
     {
-        ret = 0.2f;
-        delimeter = 2f;
+        tickInterval = 0.2f;
+        nextTick = 2f;
     }
     void FixedUpdate()
     {
         // Checks every 0.2 s of game time after the first 2 s.
-        if (Time.time>delimeter)
+        if (Time.time>nextTick)
         {
             // Fill below 0.195 moves the image 0.1 up, then down, alternately, so it shakes.
             if (checkImg.fillAmount*100 < 19.5f)
             {
-                CarLol();              
+                Shake();              
             }
-            delimeter += ret;
+            nextTick += tickInterval;
         }
     }
 
-    void CarLol()
+    void Shake()
     {
-        transform.Translate(new Vector3(0,isBool ? -0.1f:0.1f,0));
-        isBool = !isBool;
+        transform.Translate(new Vector3(0,isMovingDown ? -0.1f:0.1f,0));
+        isMovingDown = !isMovingDown;
     }
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class FuelWhenParked : SharedObject
 {
-	private bool isBool;
+	private bool isTiltingUp;
 
 	private float minX;
 
@@ -17,14 +17,10 @@ public class FuelWhenParked : SharedObject
 
 	private Vector3 pivotPosition;
 
-	public FuelWhenParked()
-	{
-	}
-
 	private void Start()
 	{
 		// Starts swaying in the increasing-angle direction.
-		this.isBool = true;
+		this.isTiltingUp = true;
 		float[] miniMaxX = base.GetMiniMaxX(0);
 		this.minX = miniMaxX[0];
 		this.maxX = miniMaxX[1];
@@ -40,8 +36,7 @@ public class FuelWhenParked : SharedObject
 		base.gameObject.transform.position = position;
 		try
 		{
-			SpriteRenderer component = base.gameObject.GetComponent<SpriteRenderer>();
-			component.sortingOrder = -1;
+			base.gameObject.GetComponent<SpriteRenderer>().sortingOrder = -1;
 		}
 		catch
 		{
@@ -53,12 +48,12 @@ public class FuelWhenParked : SharedObject
 	/// </summary>
 	private void OnCollisionEnter2D(Collision2D collision)
 	{
-		Debug.Log(string.Concat(new object[] { "oneneneenenenen :", Time.time, "?", collision.gameObject.name }));
-		Logger.Log(string.Concat(new object[] { "oneneneenenenen :", Time.time, "?", collision.gameObject.name }));
+		Debug.Log("oneneneenenenen :" + Time.time + "?" + collision.gameObject.name);
+		Logger.Log("oneneneenenenen :" + Time.time + "?" + collision.gameObject.name);
 		if (collision.gameObject.tag == "FuelFriend")
 		{
-			Debug.Log(string.Concat(new object[] { "destroyyeyeyeyeyey :", Time.time, "?", collision.gameObject.name }));
-			UnityEngine.Object.Destroy(collision.gameObject);
+			Debug.Log("destroyyeyeyeyeyey :" + Time.time + "?" + collision.gameObject.name);
+			Destroy(collision.gameObject);
 		}
 	}
 
@@ -68,12 +63,12 @@ public class FuelWhenParked : SharedObject
 		// MoveDown still runs this step.
 		try
 		{
-			FuelScript component = GameObject.Find("UiCanvas/HealthBarSlider").GetComponent<FuelScript>();
+			GameObject.Find("UiCanvas/HealthBarSlider").GetComponent<FuelScript>();
 		}
 		catch
 		{
-			Debug.Log(string.Concat("destroyyeyeyeyeyey :", Time.time, "?"));
-			UnityEngine.Object.Destroy(base.gameObject);
+			Debug.Log("destroyyeyeyeyeyey :" + Time.time + "?");
+			Destroy(base.gameObject);
 		}
 		this.MoveDown();
 	}
@@ -84,10 +79,10 @@ public class FuelWhenParked : SharedObject
 		// destroyed and no movement is applied.
 		if (base.gameObject.transform.position.y < -9f)
 		{
-			Debug.Log(string.Concat(new object[] { "oneneneenenenen :", Time.time, "?    LOLLLL" }));
+			Debug.Log("oneneneenenenen :" + Time.time + "?    LOLLLL");
             GameObject.Find("UiCanvas/HealthBarSlider").GetComponent<FuelScript>().GetNoOfFuelWhenParked();
 			GameObject.Find("UiCanvas/HealthBarSlider").GetComponent<FuelScript>().DescreaseNoOfFuelWhenParked();
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(base.gameObject);
 			return;
 		}
 		this.v3Mine.x = Mathf.Clamp(this.v3Mine.x, this.minX, this.maxX);
@@ -99,25 +94,16 @@ public class FuelWhenParked : SharedObject
 		Vector3 euler = base.transform.rotation.eulerAngles;
 		// Euler z is read in 0 to 360, so the thresholds assume the angle stays within 0 to 360
 		// without wrapping.
-		euler.z = (!this.isBool ? euler.z - 1f : euler.z + 1f);
+		euler.z = (!this.isTiltingUp ? euler.z - 1f : euler.z + 1f);
 		if (euler.z > 35f)
 		{
-			this.isBool = false;
+			this.isTiltingUp = false;
 		}
 		else if (euler.z < 12f)
 		{
-			this.isBool = true;
-		}
-		Vector3 vector3 = new Vector3();
-		if (this.isBool)
-		{
-			vector3 = Vector3.forward;
-		}
-		else
-		{
-			vector3 = Vector3.back;
+			this.isTiltingUp = true;
 		}
 		// The one-degree step in the current direction.
-		base.transform.Rotate(vector3);
+		base.transform.Rotate(this.isTiltingUp ? Vector3.forward : Vector3.back);
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class NewFlower : MonoBehaviour
 {
-    public void Lol(Vector2 offset)
+    public void SetTextureOffset(Vector2 offset)
     {
         GetComponent<Renderer>().material.mainTextureOffset = offset;
     }

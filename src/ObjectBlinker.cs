@@ -4,7 +4,7 @@ public class ObjectBlinker: MonoBehaviour {
     public  Text textt;
 	// Use this for initialization
 	void Start () {
-        Hello();
+        StartBlinking();
     }
 	
 	// Update is called once per frame
@@ -22,13 +22,13 @@ public class ObjectBlinker: MonoBehaviour {
             Debug.Log("TiemBkkkkk: " + d++);
         }
     }
-    void Hello()
+    void StartBlinking()
     {
         // The first toggle comes one second after Start, then every 0.25 s. A full on-off
         // blink therefore takes 0.5 s.
-        InvokeRepeating("Hello2", 1, 0.25f);
+        InvokeRepeating("ToggleActive", 1, 0.25f);
     }
-    void Hello2()
+    void ToggleActive()
     {
         if (gameObject.activeSelf)
         {

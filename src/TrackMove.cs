@@ -199,7 +199,7 @@ public class TrackMove : SharedObject
                 GetComponent<Renderer>().material.mainTextureOffset = offset;
                 if (mFlower != null)
                 {
-                    mFlower.Lol(offset);
+                    mFlower.SetTextureOffset(offset);
                 }
             }
         }
