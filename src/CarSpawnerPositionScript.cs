@@ -23,7 +23,7 @@ public class CarSpawnerPositionScript : SharedObject {
     /// </summary>
     private int previousIndexOfCar = -1;
     private Rigidbody2D attachRigidBody;
-    private Vector2 v2 = Vector2.one;
+    private Vector2 colliderSize = Vector2.one;
     private int forRandomCarAfternNoOfCar;
     private int forRandomCarAfternNoOfCarCounter;
     private int carIntNamePrevious;
@@ -45,10 +45,10 @@ public class CarSpawnerPositionScript : SharedObject {
     public void DecrementCountNdSpawnCar()
     {
         noOfPresentCar--;
-        StartCoroutine(One());
+        StartCoroutine(SpawnCarAtEndOfFrame());
     }
 
-    IEnumerator One()
+    IEnumerator SpawnCarAtEndOfFrame()
     {
         yield return new WaitForEndOfFrame();
         CarSpawn();
@@ -61,7 +61,7 @@ public class CarSpawnerPositionScript : SharedObject {
         possibleXPositions = new float[4];
         // Random.Range with ints excludes the upper bound, so this is 5, 6 or 7.
         forRandomCarAfternNoOfCar = Random.Range(5, 8);
-        Lol();
+        MakePrefabsTriggers();
         isTab = IsTab();
         carIntNamePrevious = -1;
         newLen = 0;
@@ -78,7 +78,7 @@ public class CarSpawnerPositionScript : SharedObject {
         isTimer = true;
         dummy = 10;
         count = 0f;
-        delimeter = Time.time;
+        nextSpawnTime = Time.time;
         minus = 3.5f;
         int lvl;
         // A missing or unparsable level leaves lvl at 0, so the extra pace only applies past level
@@ -91,7 +91,7 @@ public class CarSpawnerPositionScript : SharedObject {
         if (typeOfGameComplexity == 0) {
             typeOfGameComplexity = 1;
         }
-        count = delimeter + 5f;
+        count = nextSpawnTime + 5f;
         switch (typeOfGameComplexity) {
             case 1:
                 repeatTime = 2.75f;
@@ -144,7 +144,7 @@ public class CarSpawnerPositionScript : SharedObject {
     /// Prefabs are made into weightless trigger bodies so enemy cars overlap without pushing one
     /// another; this edits the prefab assets themselves.
     /// </summary>
-    private void Lol() {
+    private void MakePrefabsTriggers() {
         foreach (var item in carGameObjects) {
             item.GetComponent<BoxCollider2D>().isTrigger = true;
 
@@ -170,10 +170,10 @@ public class CarSpawnerPositionScript : SharedObject {
     }
 
     void FixedUpdate() {
-        // delimeter is set by SetCarVisible, so spawning waits 2.25 s after the car becomes
+        // nextSpawnTime is set by SetCarVisible, so spawning waits 2.25 s after the car becomes
         // visible and is then attempted every physics step; the cap of 7 present cars is what
         // throttles it.
-        if (isCarVisible && delimeter <= Time.time) {
+        if (isCarVisible && nextSpawnTime <= Time.time) {
             CarSpawn(false);
             fiveCarCount++;
         }
@@ -185,19 +185,19 @@ public class CarSpawnerPositionScript : SharedObject {
     }
 
     private void CarSpawn(bool okk) {
-        if (previouGObj != null) {
+        if (previousGObj != null) {
         }
         // No earlier car means either the first spawn or a reset, so the chain restarts from a
         // fixed height.
-        if (previouGObj == null) {
+        if (previousGObj == null) {
             //first time or count of present car is nil.
             previousCarPosition = Vector3.one;
             previousCarPosition.y = 15f;
             gmObj = GetCar();
-            previouGObj = Instantiate(gmObj);
-            SetSprites(previouGObj);
+            previousGObj = Instantiate(gmObj);
+            SetSprites(previousGObj);
             timeForThree = Time.time + 20f;
-            previouGObj.name += Time.time;
+            previousGObj.name += Time.time;
             noOfPresentCar++;
         } else if (noOfPresentCar <= 7) {
             // Counter 0 qualifies, so the first pass after the opening car is a single random-lane
@@ -208,20 +208,20 @@ public class CarSpawnerPositionScript : SharedObject {
                 forRandomCarAfternNoOfCarCounter++;
                 gmObj = GetCar();
                 gmObj.transform.position = new Vector3(Random.Range(minX + 0.25f, maxX - 0.1f), gmObj.transform.position.y, gmObj.transform.position.z);
-                previouGObj = Instantiate(gmObj);
-                SetSprites(previouGObj);
-                previouGObj.name += Time.time;
-                previouGObj.name += "SpawnMan";
+                previousGObj = Instantiate(gmObj);
+                SetSprites(previousGObj);
+                previousGObj.name += Time.time;
+                previousGObj.name += "SpawnMan";
             } else {
                 // Flipping each row alternates lanes 0/2 and 1/3 so consecutive rows are
                 // staggered.
                 isEven = !isEven;
-                int tempDummy = 2;
+                int carsInRow = 2;
                 // After 20 seconds from the first spawn, rows get a third car.
                 if (Time.time > timeForThree) {
-                    tempDummy++;
+                    carsInRow++;
                 }
-                for (int i = 0; i < tempDummy; i++) {
+                for (int i = 0; i < carsInRow; i++) {
                     noOfPresentCar++;
                     forRandomCarAfternNoOfCarCounter++;
                     gmObj = GetCar();
@@ -232,35 +232,35 @@ public class CarSpawnerPositionScript : SharedObject {
                             } else {
                                 gmObj.transform.position = new Vector3(possibleXPositions[1], gmObj.transform.position.y, gmObj.transform.position.z);
                             }
-                            previouGObj = Instantiate(gmObj);
-                            SetSprites(previouGObj);
-                            previouGObj.name += Time.time;
+                            previousGObj = Instantiate(gmObj);
+                            SetSprites(previousGObj);
+                            previousGObj.name += Time.time;
                             break;
                         case 1:
-                            float tempPositionX = 0f;
+                            float yOffset = 0f;
                             // On harder settings the second car is pulled 1.25 units lower, so the
                             // pair is no longer level.
-                            tempPositionX = typeOfGameComplexity == 1 ? 0 : 1.25f;
+                            yOffset = typeOfGameComplexity == 1 ? 0 : 1.25f;
                             if (isEven) {
-                                gmObj.transform.position = new Vector3(possibleXPositions[2], gmObj.transform.position.y - tempPositionX, gmObj.transform.position.z);
+                                gmObj.transform.position = new Vector3(possibleXPositions[2], gmObj.transform.position.y - yOffset, gmObj.transform.position.z);
                             } else {
-                                gmObj.transform.position = new Vector3(possibleXPositions[3], gmObj.transform.position.y - tempPositionX, gmObj.transform.position.z);
+                                gmObj.transform.position = new Vector3(possibleXPositions[3], gmObj.transform.position.y - yOffset, gmObj.transform.position.z);
                             }
-                            previouGObj = Instantiate(gmObj);
-                            SetSprites(previouGObj);
-                            previouGObj.name += Time.time;
-                            previouGObj.name += "SpawnMan";
+                            previousGObj = Instantiate(gmObj);
+                            SetSprites(previousGObj);
+                            previousGObj.name += Time.time;
+                            previousGObj.name += "SpawnMan";
                             break;
                         case 2:
-                            tempPositionX = 0f;
+                            yOffset = 0f;
                             // This offset is computed but the position below never uses it.
-                            tempPositionX = typeOfGameComplexity == 1 ? 0 : 3.25f;
+                            yOffset = typeOfGameComplexity == 1 ? 0 : 3.25f;
                             if (isEven) {
                                 gmObj.transform.position = new Vector3(possibleXPositions[0], gmObj.transform.position.y, gmObj.transform.position.z);
                             } else {
                                 gmObj.transform.position = new Vector3(possibleXPositions[1], gmObj.transform.position.y, gmObj.transform.position.z);
                             }
-                            // The third car is not stored in previouGObj, so the next car is still
+                            // The third car is not stored in previousGObj, so the next car is still
                             // placed relative to the second.
                             var obj = Instantiate(gmObj);
                             SetSprites(obj);
@@ -299,8 +299,8 @@ public class CarSpawnerPositionScript : SharedObject {
     /// to 6.75 units higher.
     /// </summary>
     private GameObject GetCar() {
-        if (previouGObj != null) {
-            previousCarPosition = previouGObj.transform.position;
+        if (previousGObj != null) {
+            previousCarPosition = previousGObj.transform.position;
         } else {
             previousCarPosition = Vector3.one;
             previousCarPosition.y = 5f;
@@ -312,11 +312,11 @@ public class CarSpawnerPositionScript : SharedObject {
         }
         locV3.y = previousCarPosition.y + GetPlusYPosition();
 
-        if (previouGObj != null) {
-            var name = previouGObj.GetComponent<SpriteRenderer>().sprite.name;
-            var x11 = "Car Racing 2D_Cars_New";
+        if (previousGObj != null) {
+            var spriteName = previousGObj.GetComponent<SpriteRenderer>().sprite.name;
+            var spritePrefix = "Car Racing 2D_Cars_New";
             // Sprites with these suffixes get half a unit of extra gap above them.
-            if (name.StartsWith(x11 + "-3") || name.StartsWith(x11 + "-5") || name.StartsWith(x11 + "-15") || name.StartsWith(x11 + "-14") || name.StartsWith(x11 + "-13") || name.StartsWith(x11 + "-12") || name.StartsWith(x11 + "-10")) {
+            if (spriteName.StartsWith(spritePrefix + "-3") || spriteName.StartsWith(spritePrefix + "-5") || spriteName.StartsWith(spritePrefix + "-15") || spriteName.StartsWith(spritePrefix + "-14") || spriteName.StartsWith(spritePrefix + "-13") || spriteName.StartsWith(spritePrefix + "-12") || spriteName.StartsWith(spritePrefix + "-10")) {
                 locV3.y += 0.5f;
             }
         }
@@ -337,67 +337,67 @@ public class CarSpawnerPositionScript : SharedObject {
     }
 
     private float timeForThree;
-    private void SetSprites(GameObject ggooo) {
+    private void SetSprites(GameObject car) {
         carIntNamePrevious = (++carIntNamePrevious);
         if (carIntNamePrevious > 14) {
             carIntNamePrevious = 0;
         }
         // The last two characters of the sprite name select the size; single-digit suffixes appear
         // as "-3", "-5", "-8".
-        string tt = ggooo.GetComponent<SpriteRenderer>().sprite.name.Substring(ggooo.GetComponent<SpriteRenderer>().sprite.name.Length - 2);
+        string sizeSuffix = car.GetComponent<SpriteRenderer>().sprite.name.Substring(car.GetComponent<SpriteRenderer>().sprite.name.Length - 2);
 
-        locV3 = ggooo.transform.localScale;
-        switch (tt) {
+        locV3 = car.transform.localScale;
+        switch (sizeSuffix) {
             case "-3":
                 locV3.x = isTab ? 0.075f : 0.09f;
                 locV3.y = isTab ? 0.07f : 0.055f;
-                v2 = new Vector2(19.88f, 46.4f);
+                colliderSize = new Vector2(19.88f, 46.4f);
                 break;
             case "-5":
                 locV3.x = isTab ? 0.09f : 0.1f;
                 locV3.y = isTab ? 0.07f : 0.05f;
-                v2 = new Vector2(15.31f, 46.4f);
+                colliderSize = new Vector2(15.31f, 46.4f);
                 break;
             case "-8":
                 locV3.x = isTab ? 0.09f : 0.085f;
                 locV3.y = isTab ? 0.06f : 0.05f;
-                v2 = new Vector2(18f, 46.4f);
+                colliderSize = new Vector2(18f, 46.4f);
                 break;
             case "10":
                 locV3.x = IsTab() ? 0.07f : 0.07f;
                 locV3.y = IsTab() ? 0.045f : 0.033f;
-                v2 = new Vector2(26.04f, 124.6f);
+                colliderSize = new Vector2(26.04f, 124.6f);
                 break;
             case "12":
             case "13":
                 locV3.x = isTab ? 0.1f : 0.11f;
                 locV3.y = 0.07f;
-                v2 = new Vector2(17.5f, 47.7f);
+                colliderSize = new Vector2(17.5f, 47.7f);
                 break;
             case "14":
                 locV3.x = isTab ? 0.095f : 0.125f;
                 locV3.y = 0.075f;
-                v2 = new Vector2(16.5f, 50.9f);
+                colliderSize = new Vector2(16.5f, 50.9f);
                 break;
             case "15":
                 locV3.x = IsTab() ? 0.06f : 0.07f;
                 locV3.y = IsTab() ? 0.031f : 0.0275f;
-                v2 = new Vector2(28.2f, 136.6f);
+                colliderSize = new Vector2(28.2f, 136.6f);
                 break;
             case "16":
                 locV3.x = 0.085f;
                 locV3.y = isTab ? 0.06f : 0.05f;
-                v2 = new Vector2(17.75f, 46f);
+                colliderSize = new Vector2(17.75f, 46f);
                 break;
             case "17":
                 locV3.x = isTab ? 0.08f : 0.09f;
                 locV3.y = isTab ? 0.055f : 0.05f;
-                v2 = new Vector2(18f, 46f);
+                colliderSize = new Vector2(18f, 46f);
                 break;
             default:
                 locV3.x = 0.085f;
                 locV3.y = isTab ? 0.06f : 0.05f;
-                v2 = new Vector2(18f, 46.4f);
+                colliderSize = new Vector2(18f, 46.4f);
                 break;
         }
 
@@ -410,10 +410,10 @@ public class CarSpawnerPositionScript : SharedObject {
             locV3.x *= 0.625f;
             locV3.y *= 0.643f;
         }
-        ggooo.transform.localScale = locV3;
+        car.transform.localScale = locV3;
         // The collider size is in sprite-local units, which is why these values are far larger
         // than the scale.
-        ggooo.GetComponent<BoxCollider2D>().size = v2;
+        car.GetComponent<BoxCollider2D>().size = colliderSize;
     }
 
     private Vector3 previousCarPosition, carRandomPosition;
@@ -454,14 +454,14 @@ public class CarSpawnerPositionScript : SharedObject {
 
     private int xCount;
     private float minX, maxX, timerValue;
-    private GameObject gmObj, previouGObj;
+    private GameObject gmObj, previousGObj;
 
     private float
         harDoMintBad,
-        count, delimeter,
+        count, nextSpawnTime,
         accidentCarTime,
         minus,
-        secondDelimeter,
+        secondSpawnTime,
         repeatTime;
 
     private bool isTimer, isCarVisible, isDown;
@@ -471,9 +471,9 @@ public class CarSpawnerPositionScript : SharedObject {
     /// </summary>
     public void SetMiniMaxX(int curLevel) {
 
-        var vlls = GetMiniMaxX(0);
-        minX = vlls[0];
-        maxX = vlls[1];
+        var minMax = GetMiniMaxX(0);
+        minX = minMax[0];
+        maxX = minMax[1];
 
         // Four lanes 1.5 apart from the left edge; the track has to be at least 4.5 units wide or
         // the last lane falls outside it.
@@ -487,8 +487,8 @@ public class CarSpawnerPositionScript : SharedObject {
 
         isCarVisible = isVisible;
         if (isCarVisible) {
-            delimeter = Time.time + 2.25f;
-            secondDelimeter = delimeter;
+            nextSpawnTime = Time.time + 2.25f;
+            secondSpawnTime = nextSpawnTime;
         }
     }
 
@@ -496,12 +496,12 @@ public class CarSpawnerPositionScript : SharedObject {
     /// <summary>
     /// Fisher–Yates shuffle; Range(t, Length) includes t, so an element may stay where it is.
     /// </summary>
-    void Shuffle(GameObject[] texts) {
-        for (var t = 0; t < texts.Length; t++) {
-            var tmp = texts[t];
-            var r = UnityEngine.Random.Range(t, texts.Length);
-            texts[t] = texts[r];
-            texts[r] = tmp;
+    void Shuffle(GameObject[] cars) {
+        for (var t = 0; t < cars.Length; t++) {
+            var tmp = cars[t];
+            var r = UnityEngine.Random.Range(t, cars.Length);
+            cars[t] = cars[r];
+            cars[r] = tmp;
         }
     }
     void Shuffle() {

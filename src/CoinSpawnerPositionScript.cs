@@ -10,7 +10,7 @@ using Random = UnityEngine.Random;
 public class CoinSpawnerPositionScript : SharedObject {
     private float maxX;          // To set to the right end of the track as coin spawn point 
     private float minX;        // To set to lieft end of the track as coin spawn position
-    private float delimeter, repeatTime, bulkSpawnDelimeter;
+    private float nextSpawnTime, repeatTime, nextBulkSpawnTime;
     private int typeOfGameComplexity;  // To store what type of game player has chose(simple,medium or hard)
     public GameObject coinGameObject; // To store coin object to spawn as instance
     private bool isCarVisible, isBulkSpawing; //Is Car visible
@@ -20,10 +20,10 @@ public class CoinSpawnerPositionScript : SharedObject {
     private Quaternion q = new Quaternion();
     private Vector3 locV3;
     private void SetMiniMax() {
-        var vlls = GetMiniMaxX(0);
+        var minMax = GetMiniMaxX(0);
         // An inset of 0.2 keeps coins off the very edge of the track.
-        minX = vlls[0] + 0.2f;
-        maxX = vlls[1] - 0.2f;
+        minX = minMax[0] + 0.2f;
+        maxX = minMax[1] - 0.2f;
         isBulkSpawing = false;
     }
     private bool isTapToStart = false;
@@ -38,28 +38,28 @@ public class CoinSpawnerPositionScript : SharedObject {
         repeatTime = GetRepeatTime();
         BulkSpawn();
     }
-    private void deleteIt() {
+    private void FillTrackWithCoins() {
         {
-            float fll = 10f;
+            float startY = 10f;
             for (int ij = 0; ij < 20; ij++)
             {
                 locV3.x = UnityEngine.Random.Range(minX, maxX);
-                locV3.y = fll + 0.66f * ij;
+                locV3.y = startY + 0.66f * ij;
                 Instantiate(coinGameObject, locV3, q);
                 locV3.y += 1.5f;
                 Instantiate(coinGameObject, locV3, q);
             }
         }
-        StartCoroutine(No());
+        StartCoroutine(FillTrackWithCoinsOverFrames());
     }
-    private IEnumerator No()
+    private IEnumerator FillTrackWithCoinsOverFrames()
     {
         yield return new WaitForEndOfFrame();
-        float fll = 10f;
+        float startY = 10f;
         for (int ij = 0; ij < 180; ij++)
         {
             locV3.x = UnityEngine.Random.Range(minX, maxX);
-            locV3.y = fll + 0.66f * ij;
+            locV3.y = startY + 0.66f * ij;
             Instantiate(coinGameObject, locV3, q);
             locV3.y += 1.5f;
             Instantiate(coinGameObject, locV3, q);
@@ -75,8 +75,8 @@ public class CoinSpawnerPositionScript : SharedObject {
         if (isCarVisible && isTapToStart) {
             // The spawn times are advanced by each call's return value, so the interval between
             // spawns is that return value (plus twice the complexity for bulk runs).
-            bulkSpawnDelimeter += Time.time >= bulkSpawnDelimeter ? BulkSpawn() + (typeOfGameComplexity * 2) : 0f;
-            delimeter += Time.time > delimeter ? SpawnCoin() : 0f;
+            nextBulkSpawnTime += Time.time >= nextBulkSpawnTime ? BulkSpawn() + (typeOfGameComplexity * 2) : 0f;
+            nextSpawnTime += Time.time > nextSpawnTime ? SpawnCoin() : 0f;
         }
     }
 
@@ -92,7 +92,7 @@ public class CoinSpawnerPositionScript : SharedObject {
                     locV3.y += 1.5f;
                     Instantiate(coinGameObject, locV3, q);
                 } else {
-                    delimeter += 2f;
+                    nextSpawnTime += 2f;
                 }
                 return GetRepeatTime();
             } catch {
@@ -114,12 +114,12 @@ public class CoinSpawnerPositionScript : SharedObject {
 
     private void BulkSpawnNew() {
         isBulkSpawing = true;
-        int dummy = Random.Range(5, 8);
+        int flips = Random.Range(5, 8);
         int multiply = -1;
-        // This loop exits with multiply = 1 when dummy is odd and -1 when it is even, choosing the
+        // This loop exits with multiply = 1 when flips is odd and -1 when it is even, choosing the
         // left or right edge.
         for (int i = 0; i < 11; i++) {
-            if (i == dummy) {
+            if (i == flips) {
                 break;
             }
             multiply *= -1;
@@ -129,7 +129,6 @@ public class CoinSpawnerPositionScript : SharedObject {
         locV3.x = (multiply == 1) ? minX : maxX;
         locV3.y = 16f;
         int count = Random.Range(4, 6);
-        GameObject lolddd = null;
 
         switch (typeOfGameComplexity) {
             case 1:
@@ -148,7 +147,7 @@ public class CoinSpawnerPositionScript : SharedObject {
         for (int i = 0; i < count; i++) {
             if (!ui.IsGamePause()) {
                 locV3.y += 1f;
-                lolddd = Instantiate(coinGameObject, locV3, q);
+                Instantiate(coinGameObject, locV3, q);
             }
         }
         isBulkSpawing = false;
@@ -157,10 +156,10 @@ public class CoinSpawnerPositionScript : SharedObject {
     private IEnumerator BulkSpawnCour() {
         isBulkSpawing = true;
         yield return new WaitForEndOfFrame();
-        int dummy = Random.Range(5, 10);
+        int flips = Random.Range(5, 10);
         int multiply = -1;
         for (int i = 0; i < 11; i++) {
-            if (i == dummy) {
+            if (i == flips) {
                 break;
             }
             multiply *= -1;
@@ -170,20 +169,19 @@ public class CoinSpawnerPositionScript : SharedObject {
         locV3.x = (multiply == 1) ? minX : maxX;
         locV3.y = 10f;
         int count = Random.Range(4, 6);
-        GameObject lolddd = null;
         for (int i = 0; i < count; i++) {
             if (car.GetGear() && !ui.IsGamePause()) {
                 yield return new WaitForSecondsRealtime(0.3f);
                 locV3.y += 0.75f;
 
-                lolddd = Instantiate(coinGameObject, locV3, q);
+                Instantiate(coinGameObject, locV3, q);
             }
         }
 
         isBulkSpawing = false;
     }
 
-    private IEnumerator Lol() {
+    private IEnumerator SpawnCoinEveryHalfSecond() {
         yield return new WaitForEndOfFrame();
         for (int i = 0; i < 20; i++) {
             yield return new WaitForSecondsRealtime(0.5f);
@@ -194,12 +192,12 @@ public class CoinSpawnerPositionScript : SharedObject {
     public void SetCarVisible(bool isVisible) {
         isCarVisible = isVisible;
         if (isCarVisible) {
-            delimeter = Time.time + 1f;
+            nextSpawnTime = Time.time + 1f;
         }
     }
 
     public void SetTapToStart() {
         isTapToStart = true;
-        bulkSpawnDelimeter = Time.time + 10;
+        nextBulkSpawnTime = Time.time + 10;
     }
 }
