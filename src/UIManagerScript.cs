@@ -13,7 +13,7 @@ public class UIManagerScript : SharedObject
 
 	public AudioSource audioodd;
 
-	private int LeaderBoardLastScoreMyCount;
+	private int lastScoreLoadCount;
 
 	public GameObject levelCompletedCanvas;
 
@@ -143,21 +143,21 @@ public class UIManagerScript : SharedObject
 	{
 		// Counter caps reloads: a null or failed result retries on the next frame at most five
 		// times in total.
-		LeaderBoardLastScoreMyCount++;
+		lastScoreLoadCount++;
 		try
 		{
 			if (data != null)
 			{
 				SetPrefs(Constantss.LeaderBoardLastScoreMy, data.PlayerScore.formattedValue);
 			}
-			else if (LeaderBoardLastScoreMyCount <= 5)
+			else if (lastScoreLoadCount <= 5)
 			{
 				StartCoroutine(SetLastScore());
 			}
 		}
 		catch
 		{
-			if (LeaderBoardLastScoreMyCount <= 5)
+			if (lastScoreLoadCount <= 5)
 			{
 				StartCoroutine(SetLastScore());
 			}
@@ -185,7 +185,7 @@ public class UIManagerScript : SharedObject
 		isTapToStart = false;
 		GameObject.Find("DontDistroyMan").GetComponent<DontDistroyMan>().SceneName(SceneManager.GetActiveScene().name);
 		isCompleteLeveDefPosi = true;
-		dontDistroyMan = (DontDistroyMan)GameObject.Find("DontDistroyMan").GetComponent(typeof(DontDistroyMan));
+		dontDistroyMan = GameObject.Find("DontDistroyMan").GetComponent<DontDistroyMan>();
 		isForBonus = true;
 		forLevelCompleteUi = false;
 		SetComplexityAndCurrentLevel();
@@ -221,17 +221,17 @@ public class UIManagerScript : SharedObject
 	{
 		GameObject.Find("UiCanvas/TopPanal/ScoreboardPanal/ScoreText").GetComponent<Text>().text = GetPrefs(Constantss.ScoreKey);
 		levelCompletedCanvas.SetActive(false);
-		carSpawnerPositionScript = (CarSpawnerPositionScript)GameObject.Find("CarSpawnerPosition").GetComponent(typeof(CarSpawnerPositionScript));
-		coinSpawnerPositionScript = (CoinSpawnerPositionScript)GameObject.Find("CoinSpawnerPosition").GetComponent(typeof(CoinSpawnerPositionScript));
-		audioManagerScript = (AudioManagerScript)GameObject.Find("AudioManager").GetComponent(typeof(AudioManagerScript));
-		carController = (CarController)GameObject.Find("NewCarPlayer").GetComponent(typeof(CarController));
+		carSpawnerPositionScript = GameObject.Find("CarSpawnerPosition").GetComponent<CarSpawnerPositionScript>();
+		coinSpawnerPositionScript = GameObject.Find("CoinSpawnerPosition").GetComponent<CoinSpawnerPositionScript>();
+		audioManagerScript = GameObject.Find("AudioManager").GetComponent<AudioManagerScript>();
+		carController = GameObject.Find("NewCarPlayer").GetComponent<CarController>();
 		exitQuestCanvas.SetActive(false);
 		SetButton(false);
-		trackMove = (TrackMove)GameObject.Find("TrackParentGameObject/Track").GetComponent(typeof(TrackMove));
-		int Selected_Scene_No = -1;
+		trackMove = GameObject.Find("TrackParentGameObject/Track").GetComponent<TrackMove>();
+		int selectedSceneNo = -1;
 		// Track index defaults to -1 for SetTrack when the pref is absent.
-		int.TryParse(GetPrefs(Constantss.Selected_Scene_No), out Selected_Scene_No);
-		trackMove.SetTrack(Selected_Scene_No);
+		int.TryParse(GetPrefs(Constantss.Selected_Scene_No), out selectedSceneNo);
+		trackMove.SetTrack(selectedSceneNo);
 		carController.SetMiniMaxX(currentLevel);
 		isGameOver = false;
 		isGamePause = false;
@@ -297,14 +297,13 @@ public class UIManagerScript : SharedObject
 		catch
 		{
 		}
-		HEllo();
+		ShowLevelNotify();
 	}
 
 	private IEnumerator TapToStartCoroutine()
 	{
 		yield return new WaitForSecondsRealtime(0.0001f);
 		Text mText = tapToStartGo.GetComponent<Text>();
-		int mFontSize = mText.fontSize;
 		mText.text = "Tap To Start";
 		if (tapToStartGo.activeSelf)
 		{
@@ -337,7 +336,7 @@ public class UIManagerScript : SharedObject
 	/// Star count from crash, fuel used and fuel left summed: above 6 gives 3 stars, 4 to 6 gives
 	/// 2, otherwise 1; any exception gives 1.
 	/// </summary>
-	private int CalculateShowStart()
+	private int CalculateStarCount()
 	{
 		try
 		{
@@ -369,33 +368,33 @@ public class UIManagerScript : SharedObject
 	{
 		yield return null;
 		carController.GetAMS().PlaySpecialAudio(1);
-		GameObject[] locGObjArr = new GameObject[5];
-		Transform mTransform = GameObject.Find("UiCanvas/TopPanal/DummyNow/Coin").transform;
-		float xx = mTransform.position.x;
-		float yy = mTransform.position.y;
-		GameObject locGObj = Resources.Load("prefab/jk") as GameObject;
-		locV3 = locGObj.transform.position;
-		locV3.x = mTransform.position.x - 155f;
-		locV3.y = mTransform.position.y + 155f;
-		locGObj.transform.position = locV3;
+		GameObject[] coins = new GameObject[5];
+		Transform counterCoin = GameObject.Find("UiCanvas/TopPanal/DummyNow/Coin").transform;
+		float targetX = counterCoin.position.x;
+		float targetY = counterCoin.position.y;
+		GameObject coinPrefab = Resources.Load("prefab/jk") as GameObject;
+		locV3 = coinPrefab.transform.position;
+		locV3.x = counterCoin.position.x - 155f;
+		locV3.y = counterCoin.position.y + 155f;
+		coinPrefab.transform.position = locV3;
 		for (int i = 1; i <= 5; i++)
 		{
-			bool isBool = false;
+			bool isMirrored = false;
 			// Even-numbered coins use a rotation mirrored on z so the five coins alternate
 			// direction.
-			Quaternion qur = ((i <= 1 || i % 2 != 0) ? mTransform.rotation : new Quaternion(0f, 0f, -1f * mTransform.rotation.z, 0f));
-			locGObjArr[i - 1] = Instantiate(locGObj, locGObj.transform.position, qur);
-			locGObjArr[i - 1].transform.parent = mTransform.parent;
+			Quaternion rotation = ((i <= 1 || i % 2 != 0) ? counterCoin.rotation : new Quaternion(0f, 0f, -1f * counterCoin.rotation.z, 0f));
+			coins[i - 1] = Instantiate(coinPrefab, coinPrefab.transform.position, rotation);
+			coins[i - 1].transform.parent = counterCoin.parent;
 			if (i > 1 && i % 2 == 0)
 			{
-				locV3 = locGObjArr[i - 1].transform.localScale;
+				locV3 = coins[i - 1].transform.localScale;
 				locV3.x -= 0.25f;
-				locGObjArr[i - 1].transform.localScale = locV3;
-				isBool = true;
+				coins[i - 1].transform.localScale = locV3;
+				isMirrored = true;
 			}
 			// The x scale shrink above is overwritten here, so every coin ends at unit scale.
-			locGObjArr[i - 1].transform.localScale = Vector3.one;
-			StartCoroutine(BonusCoinAnim(locGObjArr[i - 1], xx, yy, isBool));
+			coins[i - 1].transform.localScale = Vector3.one;
+			StartCoroutine(BonusCoinAnim(coins[i - 1], targetX, targetY, isMirrored));
 			yield return new WaitForSecondsRealtime(0.15f);
 			if (i == 5)
 			{
@@ -444,13 +443,13 @@ public class UIManagerScript : SharedObject
 		}
 	}
 
-	public IEnumerator BonusCoinAnim(GameObject goog, float xx, float yy, bool isBool)
+	public IEnumerator BonusCoinAnim(GameObject coin, float targetX, float targetY, bool isMirrored)
 	{
 		int count = 12;
 		int minusY = 20;
 		float plusX = 16.25f;
 		float bytePlus = 10.67f;
-		float lol = 0f;
+		float alpha = 0f;
 		if (IsTab())
 		{
 			count *= 2;
@@ -463,29 +462,28 @@ public class UIManagerScript : SharedObject
 		int i = 0;
 		while (i < count)
 		{
-			locV3 = goog.transform.position;
+			locV3 = coin.transform.position;
 			// Coin moves right and down each step, clamped to stop at the counter's position.
-			locV3.x = Mathf.Clamp(locV3.x + plusX, -1100f, xx);
-			locV3.y = Mathf.Clamp(locV3.y - (float)minusY, yy, 11000f);
-			goog.transform.position = locV3;
-			lol += (float)bytePlus;
+			locV3.x = Mathf.Clamp(locV3.x + plusX, -1100f, targetX);
+			locV3.y = Mathf.Clamp(locV3.y - minusY, targetY, 11000f);
+			coin.transform.position = locV3;
+			alpha += bytePlus;
 			yield return new WaitForSecondsRealtime(2.5E-05f * 5f);
-			if (isBool)
+			if (isMirrored)
 			{
 				// Mirrored coins are destroyed 25 steps before the end; with count 12 this index
 				// is negative and never matches, so they are only destroyed when count is 24 or
 				// more on tablets.
 				if (i == count - 25)
 				{
-					Destroy(goog);
+					Destroy(coin);
 				}
 			}
 			else if (i == count - 1)
 			{
-				Destroy(goog);
+				Destroy(coin);
 			}
-			int num = i + 1;
-			i = num;
+			i++;
 		}
 	}
 
@@ -495,11 +493,11 @@ public class UIManagerScript : SharedObject
 		{
 			// Stops all star coroutines first so a second completion does not run two animations
 			// on the same images.
-			gainedStarCount = CalculateShowStart();
-			StopCoroutine(StarCourTwo(bo: true));
-			StopCoroutine(StarCourThree(bo: true));
-			StopCoroutine(StarCourTwo(bo: false));
-			StopCoroutine(StarCourThree(bo: false));
+			gainedStarCount = CalculateStarCount();
+			StopCoroutine(StarCourTwo(isGained: true));
+			StopCoroutine(StarCourThree(isGained: true));
+			StopCoroutine(StarCourTwo(isGained: false));
+			StopCoroutine(StarCourThree(isGained: false));
 			StopCoroutine(StarCourOne());
 			StartCoroutine(StarCourOne());
 		}
@@ -514,47 +512,47 @@ public class UIManagerScript : SharedObject
 		Debug.Log("Parking Ckickis activee");
 	}
 
-	private void ReportScoreCallBack(bool isBool)
+	private void ReportScoreCallBack(bool isReported)
 	{
-		int LeaderBoardPendingScore = 0;
-		int.TryParse(GetPrefs(Constantss.LeaderBoardPendingScore), out LeaderBoardPendingScore);
-		if (isBool)
+		int pendingScore = 0;
+		int.TryParse(GetPrefs(Constantss.LeaderBoardPendingScore), out pendingScore);
+		if (isReported)
 		{
-			LeaderBoardPendingScore = 0;
+			pendingScore = 0;
 		}
 		else
 		{
 			// A failed report keeps the target in the pending total; a successful one clears it.
-			LeaderBoardPendingScore += targetCoin;
+			pendingScore += targetCoin;
 		}
-		SetPrefs(Constantss.LeaderBoardPendingScore, LeaderBoardPendingScore + string.Empty);
+		SetPrefs(Constantss.LeaderBoardPendingScore, pendingScore + string.Empty);
 	}
 
-	private void playSer()
+	private void ReportScoreToLeaderboard()
 	{
-		int num = 0;
-		int num2 = 0;
-		int.TryParse(GetPrefs(Constantss.LeaderBoardPendingScore), out num2);
+		int lastScore = 0;
+		int pendingScore = 0;
+		int.TryParse(GetPrefs(Constantss.LeaderBoardPendingScore), out pendingScore);
 		if (Social.localUser.authenticated)
 		{
-			int.TryParse(GetPrefs(Constantss.LeaderBoardLastScoreMy), out num);
+			int.TryParse(GetPrefs(Constantss.LeaderBoardLastScoreMy), out lastScore);
 			// Reported total is last known leaderboard score plus pending unreported points plus
 			// this level's target.
-			Social.ReportScore(num + num2 + targetCoin, Constantss.LeaderBoardId, ReportScoreCallBack);
+			Social.ReportScore(lastScore + pendingScore + targetCoin, Constantss.LeaderBoardId, ReportScoreCallBack);
 		}
 		else
 		{
 			// When not signed in the points are queued in prefs and added to the next report.
-			SetPrefs(Constantss.LeaderBoardPendingScore, num2 + targetCoin + string.Empty);
+			SetPrefs(Constantss.LeaderBoardPendingScore, pendingScore + targetCoin + string.Empty);
 		}
 	}
 
-	private void sETlEVELcOMPLETui()
+	private void SetLevelCompleteUi()
 	{
-		int num = 0;
-		int point = 0;
-		int.TryParse(GetPrefs(Constantss.Completed_Level), out num);
-		int.TryParse(GetPrefs(Constantss.PointsKey), out point);
+		int completedLevel = 0;
+		int points = 0;
+		int.TryParse(GetPrefs(Constantss.Completed_Level), out completedLevel);
+		int.TryParse(GetPrefs(Constantss.PointsKey), out points);
 		try
 		{
 			if (GetPrefs(Constantss.SoundEnableKey).Trim() == "1")
@@ -566,9 +564,9 @@ public class UIManagerScript : SharedObject
 		catch
 		{
 		}
-		if (num > currentLevel)
+		if (completedLevel > currentLevel)
 		{
-			playSer();
+			ReportScoreToLeaderboard();
 		}
 		try
 		{
@@ -581,31 +579,31 @@ public class UIManagerScript : SharedObject
 			Debug.Log("UIM");
 		}
 		levelCompletedCanvas.SetActive(true);
-		GameObject gameObject = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/StarPanal");
+		GameObject starPanal = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/StarPanal");
 		forLevelCompleteUi = false;
-		GameObject gameObject2 = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/CoinPanall");
-		GameObject gameObject3 = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/BonusPanal");
-		GameObject gameObject4 = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/LevelCompleted");
-		GameObject gameObject5 = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/ButtonPanal");
+		GameObject coinPanal = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/CoinPanall");
+		GameObject bonusPanal = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/BonusPanal");
+		GameObject levelCompleted = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/LevelCompleted");
+		GameObject buttonPanal = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/ButtonPanal");
 		// Default panel positions are captured only on the first completion, so later layout
 		// shifts start from the original positions rather than compounding.
 		if (isCompleteLeveDefPosi)
 		{
 			GetStarAnimImg();
-			starPanDefPosi = gameObject.transform.position;
-			levCompletedPanDefPosi = gameObject4.transform.position;
-			levCompButtonsPanDefPosi = gameObject5.transform.position;
-			bonusPanDefPosi = gameObject3.transform.position;
-			levCompletedPanDefPosi = gameObject4.transform.position;
-			levelCompleteCoinDefPosi = gameObject2.transform.position;
+			starPanDefPosi = starPanal.transform.position;
+			levCompletedPanDefPosi = levelCompleted.transform.position;
+			levCompButtonsPanDefPosi = buttonPanal.transform.position;
+			bonusPanDefPosi = bonusPanal.transform.position;
+			levCompletedPanDefPosi = levelCompleted.transform.position;
+			levelCompleteCoinDefPosi = coinPanal.transform.position;
 			isCompleteLeveDefPosi = false;
 		}
 		InitStar();
-		GameObject gameObject6 = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/CoinPanall/CoinScore");
-		if (gameObject6 != null)
+		GameObject coinScoreObject = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/CoinPanall/CoinScore");
+		if (coinScoreObject != null)
 		{
-			gameObject6.GetComponent<Text>().text = "Total Coins: " + (point + targetCoin) + string.Empty;
-			SetPrefs(Constantss.PointsKey, point + targetCoin + string.Empty);
+			coinScoreObject.GetComponent<Text>().text = "Total Coins: " + (points + targetCoin) + string.Empty;
+			SetPrefs(Constantss.PointsKey, points + targetCoin + string.Empty);
 			GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/CoinPanall/Current").GetComponent<Text>().text = "Current Coins: " + targetCoin + string.Empty;
 			coinScoreText.text = targetCoin + string.Empty;
 			Debug.Log("levleel  completetetete: " + alreadyGanedCoin + currentCoinScore + "/" + coinScoreText.text + "/" + currentCoinScore + GetPrefs(Constantss.PointsKey));
@@ -614,10 +612,10 @@ public class UIManagerScript : SharedObject
 		// offsets depend on screen height, with 1280 treated separately.
 		if (bonus == 0)
 		{
-			gameObject3.SetActive(false);
+			bonusPanal.SetActive(false);
 			locV3 = levCompletedPanDefPosi;
 			locV3.y -= 30f;
-			gameObject4.transform.position = locV3;
+			levelCompleted.transform.position = locV3;
 			locV3 = starPanDefPosi;
 			if (Screen.height > 1100)
 			{
@@ -627,10 +625,10 @@ public class UIManagerScript : SharedObject
 			{
 				locV3.y -= 70f;
 			}
-			gameObject.transform.position = locV3;
+			starPanal.transform.position = locV3;
 			locV3 = bonusPanDefPosi;
 			locV3.y += 50f;
-			gameObject3.transform.position = locV3;
+			bonusPanal.transform.position = locV3;
 			locV3 = levelCompleteCoinDefPosi;
 			if (Screen.height == 1280)
 			{
@@ -644,15 +642,15 @@ public class UIManagerScript : SharedObject
 			{
 				locV3.y -= 120f;
 			}
-			gameObject2.transform.position = locV3;
+			coinPanal.transform.position = locV3;
 			locV3 = levCompButtonsPanDefPosi;
 			locV3.y += 20f;
-			gameObject5.transform.position = locV3;
+			buttonPanal.transform.position = locV3;
 			forLevelCompleteUi = true;
 		}
 		else
 		{
-			locV3 = gameObject.transform.position;
+			locV3 = starPanal.transform.position;
 			if (Screen.height > 1100)
 			{
 				locV3.y += 35f;
@@ -661,30 +659,28 @@ public class UIManagerScript : SharedObject
 			{
 				locV3.y += 20f;
 			}
-			gameObject.transform.position = locV3;
+			starPanal.transform.position = locV3;
 			GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/BonusPanal/BonusText").GetComponent<Text>().text = bonus + string.Empty;
 		}
 		// Reset after the panel has shown it so the next level starts with no bonus.
 		bonus = 0;
 		fadePanal.SetActive(true);
-		if ((bool)carController)
+		if (carController)
 		{
 			carController.gameObject.SetActive(false);
 		}
 		// Completed level index advances only when its stored value is below the global level
 		// index.
-		if (num < targetCoin / 40)
+		if (completedLevel < targetCoin / 40)
 		{
-			SetPrefs(Constantss.Completed_Level, num + 1 + string.Empty);
+			SetPrefs(Constantss.Completed_Level, completedLevel + 1 + string.Empty);
 		}
-		int prefs = 0;
-		int.TryParse(GetPrefs(Constantss.PointsKey), out prefs);
 		// Spawners and plane are destroyed at end of frame so code still running this frame can
 		// reach them.
-		StartCoroutine(DestroyItt());
+		StartCoroutine(DestroySpawnersAndPlane());
 	}
 
-	private IEnumerator DestroyItt()
+	private IEnumerator DestroySpawnersAndPlane()
 	{
 		yield return new WaitForEndOfFrame();
 		Destroy(GameObject.Find("CarSpawnerPosition"));
@@ -739,15 +735,15 @@ public class UIManagerScript : SharedObject
 	{
 	}
 
-	public void GameOverCarCrashZero(string resonMsg)
+	public void GameOverCarCrashZero(string reasonMsg)
 	{
 		PlayerPrefs.SetString(Constantss.Selected_Scene_No, UnityEngine.Random.Range(1, 6) + string.Empty);
 		try
 		{
 			if (GetPrefs(Constantss.SoundEnableKey) == "1")
 			{
-				GameObject gameObject = Instantiate(Resources.Load("prefab/DummAudio")) as GameObject;
-				gameObject.GetComponent<AudioSource>().Play();
+				GameObject gameOverSound = Instantiate(Resources.Load("prefab/DummAudio")) as GameObject;
+				gameOverSound.GetComponent<AudioSource>().Play();
 			}
 			GameObject.Find("AudioManager").GetComponent<AudioManagerScript>().PlaySpecialAudio(3);
 			Debug.Log("Helllo");
@@ -760,20 +756,13 @@ public class UIManagerScript : SharedObject
 			ForAnimGameOver();
 			gameOverCanvas.SetActive(true);
 			fadePanal.SetActive(true);
-			int prefs = -1;
-			int.TryParse(GetPrefs(Constantss.PointsKey), out prefs);
 			// Substring(1) strips the leading "x" of the coin label; a label shorter than one
 			// character throws here.
 			gameOverCanvas.transform.Find("LevelCompletedPanal/CurrentCoins").gameObject.GetComponent<Text>().text = "Current Coins : " + coinScoreText.text.Trim().Substring(1);
-			int num = coinScore - prefs;
-			if (GetPrefs(Constantss.PointsKey).Length != 0)
-			{
-				int.TryParse(GetPrefs(Constantss.PointsKey), out num);
-			}
-			int prefs2 = 0;
-			int.TryParse(GetPrefs(Constantss.PointsKey), out prefs2);
-			gameOverCanvas.transform.Find("LevelCompletedPanal/TotalCoins").gameObject.GetComponent<Text>().text = "Total Coins : " + prefs2;
-			gameOverCanvas.transform.Find("LevelCompletedPanal/Reson").gameObject.GetComponent<Text>().text = resonMsg.ToLower();
+			int points = 0;
+			int.TryParse(GetPrefs(Constantss.PointsKey), out points);
+			gameOverCanvas.transform.Find("LevelCompletedPanal/TotalCoins").gameObject.GetComponent<Text>().text = "Total Coins : " + points;
+			gameOverCanvas.transform.Find("LevelCompletedPanal/Reson").gameObject.GetComponent<Text>().text = reasonMsg.ToLower();
 			buttons[0].gameObject.SetActive(false);
 		}
 		try
@@ -786,7 +775,7 @@ public class UIManagerScript : SharedObject
 		{
 			Debug.Log("UIM_GOCCZ");
 		}
-		StartCoroutine(DestroyItt());
+		StartCoroutine(DestroySpawnersAndPlane());
 	}
 
 	public void GameOver()
@@ -816,27 +805,27 @@ public class UIManagerScript : SharedObject
 		{
 			Debug.Log("UIM)GMEOVER");
 		}
-		int prefs = -1;
+		int storedLevel = -1;
 		switch (typeOfGameComplexity)
 		{
 		case 1:
-			int.TryParse(GetPrefs(Constantss.Simple_CurrentLevel).Trim(), out prefs);
-			if (currentLevel > prefs)
+			int.TryParse(GetPrefs(Constantss.Simple_CurrentLevel).Trim(), out storedLevel);
+			if (currentLevel > storedLevel)
 			{
 				SetPrefs(Constantss.Simple_CurrentLevel, currentLevel + string.Empty);
 			}
 			break;
 		case 2:
-			int.TryParse(GetPrefs(Constantss.Medium_CurrentLevel), out prefs);
-			if (currentLevel > prefs)
+			int.TryParse(GetPrefs(Constantss.Medium_CurrentLevel), out storedLevel);
+			if (currentLevel > storedLevel)
 			{
 				SetPrefs(Constantss.Medium_CurrentLevel, currentLevel + string.Empty);
 			}
 			break;
 		case 3:
-			int.TryParse(GetPrefs(Constantss.Hard_CurrentLevel), out prefs);
-			Debug.Log("obroreorewoer " + prefs + "/");
-			if (currentLevel > prefs)
+			int.TryParse(GetPrefs(Constantss.Hard_CurrentLevel), out storedLevel);
+			Debug.Log("obroreorewoer " + storedLevel + "/");
+			if (currentLevel > storedLevel)
 			{
 				SetPrefs(Constantss.Hard_CurrentLevel, currentLevel + string.Empty);
 			}
@@ -845,13 +834,13 @@ public class UIManagerScript : SharedObject
 		u.Print("obereee " + bonus);
 		if (trackMove == null)
 		{
-			trackMove = (TrackMove)GameObject.Find("TrackParentGameObject/Track").GetComponent(typeof(TrackMove));
+			trackMove = GameObject.Find("TrackParentGameObject/Track").GetComponent<TrackMove>();
 		}
 		trackMove.ResetTrackMovement();
 		// Level-complete UI is built only when the game-over panel is not already showing.
 		if (!gameOverCanvas.activeSelf)
 		{
-			sETlEVELcOMPLETui();
+			SetLevelCompleteUi();
 			carController.GetAMS().SetGamepause(true);
 		}
 		// Level is incremented unconditionally; on failure the saved level is the value minus one
@@ -900,14 +889,12 @@ public class UIManagerScript : SharedObject
 		locV3 = pauseGo.transform.position;
 		Time.timeScale = 0f;
 		pauseGo.SetActive(value: true);
-		Text textt = pauseGo.GetComponent<Text>();
+		Text countText = pauseGo.GetComponent<Text>();
 		// Countdown runs on real time because time scale stays 0 throughout; it lasts sec + 1
 		// seconds, showing 3, 2, 1 then GO.
-		float endPause = Time.realtimeSinceStartup + (float)sec + 1f;
-		float checkTime = endPause - (float)sec - 1f;
-		int coun = 3;
-		Vector3 v3 = pauseGo.transform.position;
-		v3.y += 90f;
+		float endPause = Time.realtimeSinceStartup + sec + 1f;
+		float checkTime = endPause - sec - 1f;
+		int count = 3;
 		while (Time.realtimeSinceStartup < endPause)
 		{
 			// Time scale is reset to 0 every frame so nothing else can unpause before the
@@ -915,10 +902,9 @@ public class UIManagerScript : SharedObject
 			Time.timeScale = 0f;
 			if (Time.realtimeSinceStartup >= checkTime)
 			{
-				v3 = pauseGo.transform.position;
-				if (coun == 0)
+				if (count == 0)
 				{
-					textt.text = "G O";
+					countText.text = "G O";
 					// With the car already destroyed the scene is reloaded instead of resuming.
 					if (carController == null)
 					{
@@ -931,9 +917,7 @@ public class UIManagerScript : SharedObject
 				}
 				else
 				{
-					v3 = pauseGo.transform.position;
-					v3.y -= 50f;
-					textt.text = string.Empty + coun--;
+					countText.text = string.Empty + count--;
 				}
 				checkTime += 1f;
 			}
@@ -1116,8 +1100,7 @@ public class UIManagerScript : SharedObject
 	public void GameOverActivated()
 	{
 		isGameOver = true;
-		Button[] array = buttons;
-		foreach (Button button in array)
+		foreach (Button button in buttons)
 		{
 			button.gameObject.SetActive(value: true);
 		}
@@ -1163,7 +1146,7 @@ public class UIManagerScript : SharedObject
 		{
 			Debug.Log("UIM");
 		}
-		((UICommom)GameObject.Find("UIManager").GetComponent(typeof(UICommom))).onPointerDown("sound");
+		GameObject.Find("UIManager").GetComponent<UICommom>().onPointerDown("sound");
 		if (isTapToStart)
 		{
 			if (GetPrefs(Constantss.SoundEnableKey) == "1")
@@ -1183,18 +1166,18 @@ public class UIManagerScript : SharedObject
 		// level at zero coins collected.
 		coinScore++;
 		currentCoinScore++;
-		int prefs = -1;
+		int threshold = -1;
 		coinScoreText.text = "x" + currentCoinScore + string.Empty;
 		// First bonus fires when the collected count reaches 27% of the target, rounded up: a
 		// target of 320 fires at 87.
-		prefs = Convert.ToInt32(Math.Ceiling((double)(targetCoin * 0.27f)));
+		threshold = Convert.ToInt32(Math.Ceiling(targetCoin * 0.27f));
 		// Only when the car collide count is -1 and the level is above 0; equality means the
 		// threshold is hit once, on the exact coin that reaches it.
-		if (currentCoinScore == prefs && carController.GetCarCollideCount() == -1 && currentLevel > 0)
+		if (currentCoinScore == threshold && carController.GetCarCollideCount() == -1 && currentLevel > 0)
 		{
 			bonus = 0;
 			// Bonus is 35% of the target rounded up: 320 gives 112.
-			bonus = Convert.ToInt32(Math.Ceiling((double)targetCoin * 0.35));
+			bonus = Convert.ToInt32(Math.Ceiling(targetCoin * 0.35));
 			StartCoroutine(BonusCoinCour());
 			currentCoinScore += bonus;
 			coinScore += bonus;
@@ -1218,38 +1201,38 @@ public class UIManagerScript : SharedObject
 				congrtsTime = Time.time + 3f;
 			}
 		}
-		prefs = Convert.ToInt32(Math.Ceiling((double)(targetCoin * 0.5f)));
+		threshold = Convert.ToInt32(Math.Ceiling(targetCoin * 0.5f));
 		// Levels with a global index of 7 or less never reach the second bonus.
 		if (reqLevelForSecondBonus <= 7)
 		{
 			return;
 		}
-		float num = 0f;
+		float share = 0f;
 		// After the first bonus the second fires at 75% and pays 20%; without it, at 35% paying
 		// 45%. For 320: 240 paying 64, or 112 paying 144.
 		if (gotFirstBonus)
 		{
-			prefs = Convert.ToInt32(Math.Ceiling((double)(targetCoin * 0.75f)));
-			num = 0.2f;
+			threshold = Convert.ToInt32(Math.Ceiling(targetCoin * 0.75f));
+			share = 0.2f;
 		}
 		else
 		{
-			prefs = Convert.ToInt32(Math.Ceiling((double)(targetCoin * 0.35f)));
-			num = 0.45f;
+			threshold = Convert.ToInt32(Math.Ceiling(targetCoin * 0.35f));
+			share = 0.45f;
 		}
-		if (currentCoinScore != prefs)
+		if (currentCoinScore != threshold)
 		{
 			return;
 		}
-		int prefs2 = -1;
+		int livesLeft = -1;
 		// The crash count is read back from the on-screen text; a non-numeric text leaves 0 and
 		// gives no bonus.
-		int.TryParse(noOfCrashText.text.Trim(), out prefs2);
-		if (prefs2 > 1)
+		int.TryParse(noOfCrashText.text.Trim(), out livesLeft);
+		if (livesLeft > 1)
 		{
 			isGotDoubleBonus = true;
 			bonus = 0;
-			bonus = Convert.ToInt32(Math.Ceiling((double)(targetCoin * num)));
+			bonus = Convert.ToInt32(Math.Ceiling(targetCoin * share));
 			StartCoroutine(BonusCoinCour());
 			currentCoinScore += bonus;
 			coinScore += bonus;
@@ -1261,10 +1244,10 @@ public class UIManagerScript : SharedObject
 			coinScoreText.text = "x" + currentCoinScore;
 			// After the coins are added, bonus is recomputed as the total awarded this level for
 			// the bonus panel, adding the first bonus share when it was granted.
-			bonus = (int)Math.Ceiling((double)(targetCoin * num));
+			bonus = (int)Math.Ceiling(targetCoin * share);
 			if (gotFirstBonus)
 			{
-				bonus += (int)Math.Ceiling((double)(targetCoin * 0.35f));
+				bonus += (int)Math.Ceiling(targetCoin * 0.35f);
 			}
 			if (currentCoinScore >= targetCoin)
 			{
@@ -1328,20 +1311,20 @@ public class UIManagerScript : SharedObject
 			// than play one after another.
 			if (i == starSprites.Length / 2 + 2 && gainedStarCount >= 2)
 			{
-				StartCoroutine(StarCourTwo(bo: true));
+				StartCoroutine(StarCourTwo(isGained: true));
 			}
 		}
 	}
 
-	private IEnumerator StarCourTwo(bool bo)
+	private IEnumerator StarCourTwo(bool isGained)
 	{
 		Image twoImg = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/StarPanal/Start").GetComponent<Image>();
-		if (bo)
+		if (isGained)
 		{
 			carController.GetAMS().PlayLevelCompletedStarSound(2);
 			twoImg.color = mColor;
 		}
-		if (bo)
+		if (isGained)
 		{
 			for (int j = 0; j < starSprites.Length - 1; j++)
 			{
@@ -1350,7 +1333,7 @@ public class UIManagerScript : SharedObject
 				twoImg.sprite = starSprites[++j];
 				if (j == starSprites.Length / 2 + 2 && gainedStarCount >= 3)
 				{
-					StartCoroutine(StarCourThree(bo: true));
+					StartCoroutine(StarCourThree(isGained: true));
 				}
 			}
 		}
@@ -1360,15 +1343,15 @@ public class UIManagerScript : SharedObject
 		}
 	}
 
-	private IEnumerator StarCourThree(bool bo)
+	private IEnumerator StarCourThree(bool isGained)
 	{
 		Image threeImg = GameObject.Find("LevelCompletedCanvas/LevelCompletedPanal/StarPanal/Start (2)").GetComponent<Image>();
 		threeImg.color = mColor;
-		if (bo)
+		if (isGained)
 		{
 			carController.GetAMS().PlayLevelCompletedStarSound(3);
 		}
-		if (bo)
+		if (isGained)
 		{
 			for (int i = 0; i < starSprites.Length - 1; i++)
 			{
@@ -1399,55 +1382,55 @@ public class UIManagerScript : SharedObject
 	/// Shows the level notification only when the flag is "1", which OnCross sets and restart or
 	/// menu actions clear.
 	/// </summary>
-	private void HEllo()
+	private void ShowLevelNotify()
 	{
 		string prefs = GetPrefs(Constantss.IsNotify);
 		if (prefs == "1")
 		{
 			notify.SetActive(true);
-			StopCoroutine(StopHello());
-			StartCoroutine(StopHello());
+			StopCoroutine(AnimateLevelNotify());
+			StartCoroutine(AnimateLevelNotify());
 		}
 	}
 
-	private IEnumerator StopHello()
+	private IEnumerator AnimateLevelNotify()
 	{
-		RectTransform rectttt = notify.GetComponent<RectTransform>();
-		rectttt.sizeDelta = new Vector3(0f, 0f);
+		RectTransform notifyRect = notify.GetComponent<RectTransform>();
+		notifyRect.sizeDelta = new Vector3(0f, 0f);
 		notify.GetComponent<Text>().text = "Level " + GetPrefs(Constantss.IsNotifyValue);
 		yield return new WaitForEndOfFrame();
-		rectttt.localPosition = new Vector3(0f, 0f, 0f);
-		rectttt.sizeDelta = new Vector3(0f, 0f);
-		Color mColor = notify.GetComponent<Text>().color;
-		mColor.a = 255f;
-		mColor.r = 255f;
-		mColor.g = 255f;
-		mColor.b = 255f;
-		notify.GetComponent<Text>().color = mColor;
+		notifyRect.localPosition = new Vector3(0f, 0f, 0f);
+		notifyRect.sizeDelta = new Vector3(0f, 0f);
+		Color textColor = notify.GetComponent<Text>().color;
+		textColor.a = 255f;
+		textColor.r = 255f;
+		textColor.g = 255f;
+		textColor.b = 255f;
+		notify.GetComponent<Text>().color = textColor;
 		for (int m = 0; m < 15; m++)
 		{
 			yield return new WaitForSecondsRealtime(0.005f);
-			rectttt.sizeDelta = new Vector3(rectttt.sizeDelta.x + 10f, rectttt.sizeDelta.y + 10f);
+			notifyRect.sizeDelta = new Vector3(notifyRect.sizeDelta.x + 10f, notifyRect.sizeDelta.y + 10f);
 		}
 		yield return new WaitForSecondsRealtime(1f);
-		Text tt = notify.GetComponent<Text>();
-		tt.color = new Color(tt.color.r, tt.color.g, tt.color.b, 1f);
-		CustomOutline col = notify.GetComponent<CustomOutline>();
-		col.effectColor = new Color(255f, 255f, 255f, 1f);
+		Text notifyText = notify.GetComponent<Text>();
+		notifyText.color = new Color(notifyText.color.r, notifyText.color.g, notifyText.color.b, 1f);
+		CustomOutline outline = notify.GetComponent<CustomOutline>();
+		outline.effectColor = new Color(255f, 255f, 255f, 1f);
 		// Text rises 55 units per iteration while fading, and is hidden once it passes 1000 units
 		// up.
 		while (true)
 		{
-			if (rectttt.localPosition.y > 1000f)
+			if (notifyRect.localPosition.y > 1000f)
 			{
 				notify.SetActive(false);
 				break;
 			}
-			tt.color = new Color(tt.color.r, tt.color.g, tt.color.b, tt.color.a - Time.deltaTime * 2f);
-			col.effectColor = new Color(255f, 255f, 255f, col.effectColor.a - Time.deltaTime * 4f);
-			locV3 = rectttt.localPosition;
+			notifyText.color = new Color(notifyText.color.r, notifyText.color.g, notifyText.color.b, notifyText.color.a - Time.deltaTime * 2f);
+			outline.effectColor = new Color(255f, 255f, 255f, outline.effectColor.a - Time.deltaTime * 4f);
+			locV3 = notifyRect.localPosition;
 			locV3.y += 55f;
-			rectttt.localPosition = locV3;
+			notifyRect.localPosition = locV3;
 			yield return new WaitForSecondsRealtime(0.001f);
 		}
 		yield return new WaitForSecondsRealtime(0f);
