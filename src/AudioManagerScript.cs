@@ -11,8 +11,8 @@ public class AudioManagerScript : SharedObject
     public AudioSource coinGainSound;
     public AudioSource buttonClickSound;
     AudioSource starSound;
-    AudioSource aso;
-    AudioSource dummLok;
+    AudioSource specialAudioSource;
+    AudioSource bonusAudioSource;
     public Image fuelImag;
 
     bool fuelLowSound;
@@ -36,8 +36,8 @@ public class AudioManagerScript : SharedObject
             {
                 case 1:
                     coinGainSound.Stop();
-                    dummLok.clip = Resources.Load("audio/bonus") as AudioClip;
-                    dummLok.Play();
+                    bonusAudioSource.clip = Resources.Load("audio/bonus") as AudioClip;
+                    bonusAudioSource.Play();
                     break;
                 case 4:
                     coinGainSound.clip = Resources.Load("audio/levelComplete") as AudioClip;
@@ -45,22 +45,22 @@ public class AudioManagerScript : SharedObject
                     isPause = true;
                     break;
                 case 2:
-                    aso.clip = Resources.Load("sprits/Lose sound for any your work") as AudioClip;
-                    aso.Play();
+                    specialAudioSource.clip = Resources.Load("sprits/Lose sound for any your work") as AudioClip;
+                    specialAudioSource.Play();
                     break;
                 case 3:
-                    aso.clip = Resources.Load("audio/game over") as AudioClip;
-                    aso.Play();
+                    specialAudioSource.clip = Resources.Load("audio/game over") as AudioClip;
+                    specialAudioSource.Play();
                     isPause = true;
                     break;
                 case 35:
-                    aso.clip = Resources.Load("audio/Level Complete Sound 03") as AudioClip;
-                    aso.Play();
+                    specialAudioSource.clip = Resources.Load("audio/Level Complete Sound 03") as AudioClip;
+                    specialAudioSource.Play();
                     isPause = true;
                     break;
                 case 5:
-                    aso.clip = Resources.Load("audio/single_coin_music") as AudioClip;
-                    aso.Play();
+                    specialAudioSource.clip = Resources.Load("audio/single_coin_music") as AudioClip;
+                    specialAudioSource.Play();
                     break;
             }
         }
@@ -72,11 +72,11 @@ public class AudioManagerScript : SharedObject
         audioSource_dum.Play();
         // These two sources are created at runtime for the special and star clips, so those calls
         // must come after Start.
-        dummLok = gameObject.AddComponent<AudioSource>();
-        aso = gameObject.AddComponent<AudioSource>();
+        bonusAudioSource = gameObject.AddComponent<AudioSource>();
+        specialAudioSource = gameObject.AddComponent<AudioSource>();
         isTildMode = InitMode();
         // Only the saved string "1" turns sound on. Any other value leaves it off.
-        isSoundOn = SharedObject.GetPrefs(Constantss.SoundEnableKey) == "1" ? true : false;
+        isSoundOn = SharedObject.GetPrefs(Constantss.SoundEnableKey) == "1";
         startArudioSource.volume = 0.5f;
         audioSource_dum.clip = Resources.Load("audio/carPlaying") as AudioClip;
         // The starting pitch equals the lower bound of the clamp in FixedUpdate.
@@ -85,14 +85,14 @@ public class AudioManagerScript : SharedObject
         {
             // If the menu audio object is not in the scene, the exception is swallowed so Start
             // still completes.
-            var ss = GameObject.Find("DontDistroyMan/AudioManager").GetComponent<AudioMainMenu>();
-            ss.Stop();
+            var menuAudio = GameObject.Find("DontDistroyMan/AudioManager").GetComponent<AudioMainMenu>();
+            menuAudio.Stop();
         }
         catch { }
     }
-    public void SetFuelLow(bool iasFIle)
+    public void SetFuelLow(bool isLow)
     {
-        fuelLowSound = iasFIle;
+        fuelLowSound = isLow;
         fuelLow.Stop();
     }
     void Update()
@@ -145,9 +145,9 @@ public class AudioManagerScript : SharedObject
             // Pitch moves by 0.01 per physics step within 0.25 to 1. Going from idle to full takes
             // 75 steps.
             if (SharedObject.isGearGlobal)
-                audioSource_dum.pitch = Mathf.Clamp(audioSource_dum.pitch + ((0.01f)), 0.25f, 1f);
+                audioSource_dum.pitch = Mathf.Clamp(audioSource_dum.pitch + 0.01f, 0.25f, 1f);
             else
-                audioSource_dum.pitch = Mathf.Clamp(audioSource_dum.pitch - ((0.01f)), 0.25f, 1f);
+                audioSource_dum.pitch = Mathf.Clamp(audioSource_dum.pitch - 0.01f, 0.25f, 1f);
 
         }
     }
@@ -311,9 +311,9 @@ public class AudioManagerScript : SharedObject
         audioSource_dum.Stop();
 
     }
-    public void SetGamepause(bool isP)
+    public void SetGamepause(bool isPaused)
     {
-        isPause = isP;
+        isPause = isPaused;
         fuelLow.Stop();
     }
     IEnumerator StopSoundCour()
@@ -326,26 +326,26 @@ public class AudioManagerScript : SharedObject
     }
     public void PlayLevelCompletedStarSound(int numStar)
     {
-        string st = string.Empty;
+        string clipPath = string.Empty;
         switch (numStar)
         {
             case 1:
-                st = "audio/levelCompleteStarNew";
+                clipPath = "audio/levelCompleteStarNew";
                 break;
             case 2:
-                st = "audio/star_2";
+                clipPath = "audio/star_2";
                 break;
             case 3:
-                st = "audio/star_3";
+                clipPath = "audio/star_3";
                 break;
         }
-        aso.clip = Resources.Load(st) as AudioClip;
+        specialAudioSource.clip = Resources.Load(clipPath) as AudioClip;
         if (isSoundOn)
-            aso.Play();
+            specialAudioSource.Play();
     }
-    public void SetGameOver(bool boolll)
+    public void SetGameOver(bool isGameOver)
     {
-        isPause = boolll;
+        isPause = isGameOver;
         if (fuelImag.fillAmount * 100 <= 19.5f)
         {
             // Pause is used instead of Stop, so playback can resume from the same point.

@@ -29,7 +29,7 @@ public class CarController : SharedObject, IOnGettingReward
     private int collideCount, noOfCrash;
     private int fuelConsumed;
     private bool isAlreadyInvoked;
-    private string currentCollideCarnAME;
+    private string currentCollideCarName;
     private Vector3 v3Position;
     private Vector3 curentPosi;
     public Text AliveText;
@@ -43,7 +43,7 @@ public class CarController : SharedObject, IOnGettingReward
     private UIManagerScript uiManager;
     private TrackMove trackMove;
     private FuelScript fuelScript;
-    private RewardAdController NewAdMobScript;
+    private RewardAdController rewardAdController;
     // Use this for initialization
     void Start()
     {
@@ -60,7 +60,7 @@ public class CarController : SharedObject, IOnGettingReward
         isParked = false;
         fuelConsumed = 0;
         fuelScript = GameObject.Find("UiCanvas/HealthBarSlider").GetComponent<FuelScript>();
-        currentCollideCarnAME = string.Empty;
+        currentCollideCarName = string.Empty;
         crashEffect.SetActive(false);
         isTab = IsTab();
 
@@ -181,19 +181,18 @@ public class CarController : SharedObject, IOnGettingReward
 
         try
         {
-            GameObject.FindGameObjectsWithTag("AdMob");
             // Any AdMob-tagged objects left over are destroyed before a fresh NewAdd prefab is
             // made, so only one ad object exists in the scene.
-            GameObject[] AdmobAdd = GameObject.FindGameObjectsWithTag("AdMob");
-            foreach (GameObject gameObject in AdmobAdd)
+            GameObject[] adMobObjects = GameObject.FindGameObjectsWithTag("AdMob");
+            foreach (GameObject adMobObject in adMobObjects)
             {
-                Debug.Log("adddkdksdk  : "+gameObject.name);
-                Destroy(gameObject);
+                Debug.Log("adddkdksdk  : "+adMobObject.name);
+                Destroy(adMobObject);
             }
             GameObject newAdMobPrefab = Instantiate(Resources.Load("prefab/NewAdd")) as GameObject;
             newAdMobPrefab.name = "NewAdMob";
-            NewAdMobScript = newAdMobPrefab.GetComponent<RewardAdController>();
-            Debug.Log("Helelelelelelelele   :" + NewAdMobScript.IsLoaded());
+            rewardAdController = newAdMobPrefab.GetComponent<RewardAdController>();
+            Debug.Log("Helelelelelelelele   :" + rewardAdController.IsLoaded());
         }
         catch {
             Debug.Log("Helelelelelelelele  catch :" );
@@ -273,10 +272,10 @@ public class CarController : SharedObject, IOnGettingReward
             AccelerometerWithMove(0.03f);
         }
         // Runs every frame and keeps the car pinned to its lane limits and to the fixed row.
-        maintainBoundry();
+        MaintainBoundary();
         if (!isParked)
         {
-            maintainBoundry();
+            MaintainBoundary();
         }
     }
 
@@ -298,15 +297,14 @@ public class CarController : SharedObject, IOnGettingReward
         // Three crashes end the run. The later assignment sets the same value again.
         noOfCrash = 3;
         fixedY = -3;
-        uiManager = (UIManagerScript)GameObject.Find("UIManager").GetComponent(typeof(UIManagerScript));
-        trackMove = (TrackMove)GameObject.Find("Track").GetComponent(typeof(TrackMove));
+        uiManager = GameObject.Find("UIManager").GetComponent<UIManagerScript>();
+        trackMove = GameObject.Find("Track").GetComponent<TrackMove>();
         ams = audio.GetComponent<AudioManagerScript>();
         isAudioPlaying = false;
         // A count of -1 means the car has not crashed yet. The first crash sets it to 1.
         collideCount = -1;
         // The looping race sound is due one second before the start clip finishes.
         raceSoundTimer = Time.time + ams.GetStartArudioSource().clip.length - 1.0f;
-        int gameDifficulty = GeTypeOfGameComplexity();
         noOfCrash = 3;
         AliveText.text = noOfCrash + string.Empty;
     }
@@ -333,11 +331,11 @@ public class CarController : SharedObject, IOnGettingReward
     {
         if (pressedTapToStart)
         {
-            float accelaromtr = Input.acceleration.x;
+            float tiltX = Input.acceleration.x;
             // Tilt values between -0.025 and 0.025 are ignored, so small hand tremor does not move
             // the car. Larger tilt is applied directly as an x translation, and the boundary clamp
             // limits it afterwards.
-            if (accelaromtr > 0.025f || accelaromtr < -0.025f)
+            if (tiltX > 0.025f || tiltX < -0.025f)
             {
                 transform.Translate(Input.acceleration.x, 0f, 0f);
             }
@@ -347,7 +345,7 @@ public class CarController : SharedObject, IOnGettingReward
     /// Plays the crash burst in ten steps using real-time waits, so it also runs while the time
     /// scale is changed. Steps 1-7 wait 0.05 s and steps 8-10 wait 0.1 s, which is 0.65 s in total.
     /// </summary>
-    IEnumerator MakeGone()
+    IEnumerator PlayCrashEffect()
     {
         crashEffect.SetActive(true);
         trackMove.SetCollided(true);
@@ -446,7 +444,7 @@ public class CarController : SharedObject, IOnGettingReward
         if (collision.gameObject.tag == "CoinFriend")
         {
 
-            ParticalEffectSystem(collision.gameObject.transform.position);
+            PlayCoinParticles(collision.gameObject.transform.position);
             Destroy(collision.gameObject);
             uiManager.UpdateCoinScore();
             GetAMS().PlaySpecialAudio(5);
@@ -472,10 +470,10 @@ public class CarController : SharedObject, IOnGettingReward
                 }
             // Repeated contacts with the same enemy car, identified by object name, count as a
             // single crash. Only a different car name adds to the count.
-            if (currentCollideCarnAME.Length == 0 || currentCollideCarnAME != collision.gameObject.name)
+            if (currentCollideCarName.Length == 0 || currentCollideCarName != collision.gameObject.name)
             {
-                currentCollideCarnAME = collision.gameObject.name;
-                StartCoroutine(MakeGone());
+                currentCollideCarName = collision.gameObject.name;
+                StartCoroutine(PlayCrashEffect());
                 if (GetPrefs(Constantss.VibrateEnableKey) == Constantss.Vibrate_ON)
                     Handheld.Vibrate();
                 if (collideCount == -1)
@@ -490,14 +488,14 @@ public class CarController : SharedObject, IOnGettingReward
                 ams.PlayCrashAudioSource(true);
                 // Shows the lives left. Example: a limit of 3 after the first crash shows 3 - 1 =
                 // 2.
-                AliveText.text = (noOfCrash - collideCount) + string.Empty; ;
+                AliveText.text = (noOfCrash - collideCount) + string.Empty;
                 if (collideCount == noOfCrash)
                 {
                     ams.SetAllTimePlayable(false);
                     // The revive is offered only if a rewarded ad is loaded and the single ad
                     // allowance has not been used. availAdd starts at 1 and is decremented when
                     // the ad is shown.
-                    if (NewAdMobScript.IsLoaded() && availAdd >0)
+                    if (rewardAdController.IsLoaded() && availAdd >0)
                     {
                         saveMe.SetActive(true);
                         fuelScript.SetFuelUpdatable(false);
@@ -532,15 +530,15 @@ public class CarController : SharedObject, IOnGettingReward
     {
         return collideCount;
     }
-    private void ParticalEffectSystem(Vector3 v3)
+    private void PlayCoinParticles(Vector3 v3)
     {
         // Random.Range with int arguments excludes the upper bound, so this picks "Particle System
         // 1" or "Particle System 2".
-        string anyObject = "Particle System " + UnityEngine.Random.Range(1, 3);
+        string particleName = "Particle System " + UnityEngine.Random.Range(1, 3);
         v3.y++;
-        ParticleSystem pS = GameObject.Find(anyObject).GetComponent<ParticleSystem>();
-        GameObject.Find(anyObject).transform.position = v3;
-        pS.Play();
+        ParticleSystem particles = GameObject.Find(particleName).GetComponent<ParticleSystem>();
+        GameObject.Find(particleName).transform.position = v3;
+        particles.Play();
     }
     public void MoveLeft()
     {
@@ -557,11 +555,11 @@ public class CarController : SharedObject, IOnGettingReward
     public void SetMiniMaxX(int currentLevel)
     {
         // The current level argument is not used here; the limits always come from level 0.
-        float[] tempfloatArray = GetMiniMaxX(0);
-        minX = tempfloatArray[0];
-        maxX = tempfloatArray[1];
+        float[] minMax = GetMiniMaxX(0);
+        minX = minMax[0];
+        maxX = minMax[1];
     }
-    void maintainBoundry()
+    void MaintainBoundary()
     {
         v3Position = gameObject.transform.position;
         // x is clamped to the lane limits and y is forced to fixedY, which is -3. Movement can
@@ -594,9 +592,9 @@ public class CarController : SharedObject, IOnGettingReward
         }
         catch { }
     }
-    public void SetCurrentCollideCarnAME(string currentCollideCarnAME)
+    public void SetCurrentCollideCarnAME(string currentCollideCarName)
     {
-        this.currentCollideCarnAME = currentCollideCarnAME;
+        this.currentCollideCarName = currentCollideCarName;
     }
     public FuelScript GetFuel()
     {
@@ -632,15 +630,15 @@ public class CarController : SharedObject, IOnGettingReward
                 return 1;
         }
     }
-    public void IsFuelLow(bool isss)
+    public void IsFuelLow(bool isLow)
     {
-        isFuelLow = isss;
+        isFuelLow = isLow;
         // Whatever happens in this branch, the flag always ends as the opposite of the input.
-        if (isss && isAlreadyInvoked)
+        if (isLow && isAlreadyInvoked)
         {
             isAlreadyInvoked = false;
         }
-        isAlreadyInvoked = !isss;
+        isAlreadyInvoked = !isLow;
     }
     /// <summary>
     /// Same life arithmetic as MakeRewarded, but it does not move enemy cars back or make the audio
@@ -677,9 +675,9 @@ public class CarController : SharedObject, IOnGettingReward
             {
                 StartCoroutine(MoveBack());
                 // If the ad is not loaded here, the game ends and the allowance is kept.
-                if (NewAdMobScript.IsLoaded())
+                if (rewardAdController.IsLoaded())
                 {
-                    NewAdMobScript.GiveMeReward(this, "Car is dead");
+                    rewardAdController.GiveMeReward(this, "Car is dead");
                     availAdd--;
                 }
                 else

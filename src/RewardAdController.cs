@@ -13,7 +13,7 @@ public class RewardAdController : SharedObject
     object rewardeeClass;
 
     private RewardBasedVideoAd rewardBasedVideo;
-    private bool isRawareded;
+    private bool isRewarded;
 
     int availAdShow;
 
@@ -23,7 +23,7 @@ public class RewardAdController : SharedObject
 
     public void Start()
     {     
-        isRawareded = false;
+        isRewarded = false;
         // Handlers are attached before the first load so its result event is not missed.
         MobileAds.Initialize(appId);
         rewardBasedVideo = RewardBasedVideoAd.Instance;
@@ -67,7 +67,7 @@ public class RewardAdController : SharedObject
     {
         // The car hears the result before the next ad is requested, and the flag is reset for the
         // next viewing.
-        FixRewared(isRawareded); 
+        HandOnReward(isRewarded); 
         RequestRewardBasedVideo();
     }
 
@@ -82,7 +82,7 @@ public class RewardAdController : SharedObject
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
         // The flag is only read when the ad closes.
-        isRawareded = true;
+        isRewarded = true;
     }
 
     public void HandleRewardBasedVideoLeftApplication(object sender, EventArgs args)
@@ -110,28 +110,28 @@ public class RewardAdController : SharedObject
             RequestRewardBasedVideo();
             yield return new WaitForSecondsRealtime(0.002f);
         }
-        FixRewared(false);
+        HandOnReward(false);
         
     }
 
-    public void GiveMeReward(System.Object context,string meg)
+    public void GiveMeReward(System.Object context,string msg)
     {
         // Cleared first so a reward from an earlier viewing is not counted again.
-        isRawareded = false;
+        isRewarded = false;
         if (rewardBasedVideo.IsLoaded())
         {
             rewardBasedVideo.Show();
         }else
             StartCoroutine(TryToDisplay());
-        Text ccgg = GameObject.Find("UiCanvas/fga").GetComponent<Text>();
-        ccgg.text += "\n" + meg;
+        Text logText = GameObject.Find("UiCanvas/fga").GetComponent<Text>();
+        logText.text += "\n" + msg;
 
-        print("msnsjsjdsjkf : "+meg+"/"+context);
+        print("msnsjsjdsjkf : "+msg+"/"+context);
 
         // Stored but never read in this class.
         rewardeeClass = context;
 
-        switch(meg)
+        switch(msg)
         {
             case "Time Out":
                 break;
@@ -147,16 +147,16 @@ public class RewardAdController : SharedObject
     }
 
 
-    void FixRewared(bool isReaderedd)
+    void HandOnReward(bool rewarded)
     {
-        if (isReaderedd)
+        if (rewarded)
         {
             
             // The car is found by name on every close, so it must be named "NewCarPlayer".
             GameObject.Find("NewCarPlayer").GetComponent<CarController>().OnGettingReward(true);
         }else
             GameObject.Find("NewCarPlayer").GetComponent<CarController>().OnGettingReward(false);
-        isRawareded = false;
+        isRewarded = false;
     }
 
 }

@@ -36,9 +36,9 @@ public class SharedObject : MonoBehaviour
     [HideInInspector]
     public float globalSpped;
 
-    public void SetCarCarsh(bool hello)
+    public void SetCarCarsh(bool isCrashed)
     {
-        isCarCrashed = hello;
+        isCarCrashed = isCrashed;
         // Each call starts its own 2 s realtime timer, so an earlier call's timer can clear the
         // flag before a later crash's 2 s are up.
         StartCoroutine(ResetCarCrashBool());
@@ -99,24 +99,15 @@ public class SharedObject : MonoBehaviour
 
     public bool InitMode()
     {
-        bool temp;
-        if (GetPrefs(Constantss.Tild_ModeKey).Equals(Constantss.Mode_Tild))
-        {
-            temp = true;
-        }
-        else
-        {
-            temp = false;
-        }
-        return temp;
+        return GetPrefs(Constantss.Tild_ModeKey).Equals(Constantss.Mode_Tild);
     }
 
     public int GeTypeOfGameComplexity()
     {
-        int temp = 0;
-        // temp stays 0 when the stored value is missing or not a number.
-        int.TryParse(GetPrefs(Constantss.Selected_TypeOfGameComplexity), out temp);
-        return temp;
+        int complexity = 0;
+        // complexity stays 0 when the stored value is missing or not a number.
+        int.TryParse(GetPrefs(Constantss.Selected_TypeOfGameComplexity), out complexity);
+        return complexity;
     }
 
     public void SetMyResolution()
