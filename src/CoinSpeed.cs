@@ -27,12 +27,12 @@ public class CoinSpeed : SharedObject {
         locV3 = Vector3.down * 3.5f;
         this.GetComponent<SpriteRenderer>().sortingOrder = 0;
 
-        var vll = GetMiniMaxX(0);
-        float miniMaxX = vll[0];
-        float xWidth = vll[1];
+        var minMax = GetMiniMaxX(0);
+        float minX = minMax[0];
+        float maxX = minMax[1];
 
         locV3 = transform.position;
-        locV3.x = Mathf.Clamp(transform.position.x, miniMaxX, xWidth);
+        locV3.x = Mathf.Clamp(transform.position.x, minX, maxX);
         locV3.z = -1f;
         transform.position = locV3;
 

@@ -15,10 +15,6 @@ public class GPGSMy : MonoBehaviour
 
 	private MyPlayServices myPlayServices;
 
-	public GPGSMy()
-	{
-	}
-
 	public void SignIn()
 	{
 		this.myPlayServices.SignIn();
@@ -28,14 +24,14 @@ public class GPGSMy : MonoBehaviour
 	{
 	}
 
-	public void Details(Text teff)
+	public void Details(Text text)
 	{
 	}
 
 	/// <summary>
 	/// Requests only the single top public all-time score.
 	/// </summary>
-	private void ok()
+	private void LoadTopScore()
 	{
 		string str = string.Concat(1, string.Empty);
 		PlayGamesPlatform.Instance.LoadScores(Constantss.LeaderBoardId, LeaderboardStart.TopScores, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, (LeaderboardScoreData data) => {
@@ -51,16 +47,15 @@ public class GPGSMy : MonoBehaviour
 		});
 	}
 
-	private void IScoreArrayCallBack(IScore[] scoreacrry)
+	private void IScoreArrayCallBack(IScore[] scores)
 	{
 		string str = string.Empty;
 		try
 		{
 			// Each score adds a block of text ending with "/".
-			for (int i = 0; i < (int)scoreacrry.Length; i++)
+			for (int i = 0; i < scores.Length; i++)
 			{
-				string str1 = str;
-				str = string.Concat(new object[] { str1, "index: ", i, " \nleaderboardID: ", scoreacrry[i].leaderboardID, "\nvalue: ", scoreacrry[i].value, "\ndate: ", scoreacrry[i].date, "\nformnattedValue: ", scoreacrry[i].formattedValue, "\nuserId: ", scoreacrry[i].userID, "\nrank: ", scoreacrry[i].rank, "/" });
+				str = string.Concat(new object[] { str, "index: ", i, " \nleaderboardID: ", scores[i].leaderboardID, "\nvalue: ", scores[i].value, "\ndate: ", scores[i].date, "\nformnattedValue: ", scores[i].formattedValue, "\nuserId: ", scores[i].userID, "\nrank: ", scores[i].rank, "/" });
 			}
 		}
 		catch
@@ -94,12 +89,12 @@ public class GPGSMy : MonoBehaviour
 		// call below repeats it.
 		if (PlayGamesPlatform.Instance.localUser.authenticated)
 		{
-			PlayGamesPlatform.Instance.LoadScores("YOUR_LEADERBOARD_ID", LeaderboardStart.PlayerCentered, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, new Action<LeaderboardScoreData>(this.LeaderboardScoreDataCallBack));
+			PlayGamesPlatform.Instance.LoadScores("YOUR_LEADERBOARD_ID", LeaderboardStart.PlayerCentered, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, this.LeaderboardScoreDataCallBack);
 		}
-		PlayGamesPlatform.Instance.LoadScores("YOUR_LEADERBOARD_ID", LeaderboardStart.PlayerCentered, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, new Action<LeaderboardScoreData>(this.LeaderboardScoreDataCallBack));
+		PlayGamesPlatform.Instance.LoadScores("YOUR_LEADERBOARD_ID", LeaderboardStart.PlayerCentered, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, this.LeaderboardScoreDataCallBack);
 		// A second load through the Social API by the configured leaderboard ID.
-		Social.LoadScores(Constantss.LeaderBoardId, new Action<IScore[]>(this.IScoreArrayCallBack));
-		Text component = GameObject.Find("Canvas/TextOk").GetComponent<Text>();
+		Social.LoadScores(Constantss.LeaderBoardId, this.IScoreArrayCallBack);
+		GameObject.Find("Canvas/TextOk").GetComponent<Text>();
 	}
 
 	private void Start()

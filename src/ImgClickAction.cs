@@ -11,7 +11,7 @@ public class ImgClickAction : MonoBehaviour,IPointerClickHandler {
 	DontDistroyMan dontDistroyMan;
 
 	void Start(){
-		dontDistroyMan = GameObject.Find ("DontDistroyMan").GetComponent (typeof(DontDistroyMan)) as DontDistroyMan;
+		dontDistroyMan = GameObject.Find ("DontDistroyMan").GetComponent<DontDistroyMan> ();
 	}
 
 	/// <summary>
@@ -24,7 +24,7 @@ public class ImgClickAction : MonoBehaviour,IPointerClickHandler {
 
 	void OnLevelSelected(string level){
 		int which = -1; // 1-5 simple 6-10 medium 11-15 complex
-		int lv = -1;
+		int levelInTier = -1;
 		// The object name must hold a comma before the tile number, as in "7,.../unlock". Without
 		// a comma Substring gets a negative length and throws.
 		Int32.TryParse (level.Substring(0,level.IndexOf(",")),out which);
@@ -33,47 +33,47 @@ public class ImgClickAction : MonoBehaviour,IPointerClickHandler {
 		string action = level.Substring (level.IndexOf ("/") + 1);
 
 		if (action == "unlock") {
-			StartCoroutine (MakeLoader ());
+			StartCoroutine (ShowLoader ());
 
-			int typee = -1;
+			int tier = -1;
 
 			// Maps the tile number 1-15 to a tier and level 1-5. For example, 7 gives tier 2 and
 			// level 2. Numbers outside 1-15 leave both at -1.
 			if (which >= 11 && which <= 15) {
-				typee = 3;
-				lv = which - 10;
+				tier = 3;
+				levelInTier = which - 10;
 			} else if (which >= 6 && which <= 10) {
-				typee = 2;
-				lv = which - 5;
+				tier = 2;
+				levelInTier = which - 5;
 			} else if (which >= 1 && which <= 5) {
-				typee = 1;
-				lv = which;
+				tier = 1;
+				levelInTier = which;
 			}
 
-			PlayerPrefs.SetString (Constantss.Selected_TypeOfGameComplexity, typee+"");
-			PlayerPrefs.SetString (Constantss.Selected_Level, lv+"");
-			PlayerPrefs.SetString (Constantss.CrrntLKey, lv+"");
+			PlayerPrefs.SetString (Constantss.Selected_TypeOfGameComplexity, tier+"");
+			PlayerPrefs.SetString (Constantss.Selected_Level, levelInTier+"");
+			PlayerPrefs.SetString (Constantss.CrrntLKey, levelInTier+"");
 			// The integer Range excludes its upper bound, so the scene number is 1 to 5.
 			PlayerPrefs.SetString (Constantss.Selected_Scene_No, UnityEngine.Random.Range(1,6)+"");
 
 
-			StartCoroutine (StartSc ());
+			StartCoroutine (LoadRace ());
 		}
 	}
 
-	IEnumerator StartSc(){
-		// This short real-time delay lets the loader shown by MakeLoader be drawn before the scene
+	IEnumerator LoadRace(){
+		// This short real-time delay lets the loader shown by ShowLoader be drawn before the scene
 		// load starts.
 		yield return new WaitForSecondsRealtime (0.05f);
 		SceneManager.LoadScene("scene_one");
 	}
 
-	IEnumerator MakeLoader(){
+	IEnumerator ShowLoader(){
 		yield return new WaitForEndOfFrame ();
 
 		GameObject scriptHolder = GameObject.Find ("ThisScript");
-		LevelSelectionScript forgetScript = scriptHolder.GetComponent (typeof(LevelSelectionScript)) as LevelSelectionScript;
-		((Text)forgetScript.loaderImage).gameObject.SetActive (true);
-		forgetScript.patch.SetActive (true);
+		LevelSelectionScript levelSelectionScript = scriptHolder.GetComponent<LevelSelectionScript> ();
+		levelSelectionScript.loaderImage.gameObject.SetActive (true);
+		levelSelectionScript.patch.SetActive (true);
 	}
 }

@@ -19,18 +19,18 @@ public class LevelSelectionScript : SharedObject {
 
 		SetPrefs (Constantss.IsNotify , "0");
 
-		dontDistroyMan = GameObject.Find ("DontDistroyMan").GetComponent (typeof(DontDistroyMan)) as DontDistroyMan;
+		dontDistroyMan = GameObject.Find ("DontDistroyMan").GetComponent<DontDistroyMan> ();
 
 		CameraProject ();
 
 		int.TryParse (GetPrefs (Constantss.Completed_Level), out completedLevel);
 			
-		string scor = GetPrefs (Constantss.PointsKey);
+		string points = GetPrefs (Constantss.PointsKey);
 
 		// A missing or blank saved score is shown as "0".
-		if (scor != null) {
-			if (scor.Trim ().Length > 0) {
-				GameObject.Find("Canvas/TopPanal/ScoreboardPanal/ScoreText").GetComponent<Text>().text = scor;
+		if (points != null) {
+			if (points.Trim ().Length > 0) {
+				GameObject.Find("Canvas/TopPanal/ScoreboardPanal/ScoreText").GetComponent<Text>().text = points;
 			} else {
 				GameObject.Find("Canvas/TopPanal/ScoreboardPanal/ScoreText").GetComponent<Text>().text = "0";
 			}

@@ -49,7 +49,7 @@ public class MyPlayServices
 
     public void CheckItt(Text texttt)
     {
-        string stt = string.Empty;
+        string details = string.Empty;
 
         Debug.Log("authenticatedd:   " + PlayGamesPlatform.Instance.localUser.authenticated);
         if (PlayGamesPlatform.Instance.localUser.authenticated)
@@ -70,29 +70,29 @@ public class MyPlayServices
                 string str = data.PlayerScore.leaderboardID + "/" + data.PlayerScore.value;
                 text.text = str;
 
-                stt += "\n" + data.Valid + "\n" + data.Id + "\n" + data.PlayerScore.value + "\n" +
+                details += "\n" + data.Valid + "\n" + data.Id + "\n" + data.PlayerScore.value + "\n" +
                 data.PlayerScore.value + "\n" + data.PlayerScore.userID + "\n" + data.PlayerScore.formattedValue;
-                Text ok = GameObject.Find("Canvas/TextOk").GetComponent<UnityEngine.UI.Text>();
+                GameObject.Find("Canvas/TextOk").GetComponent<UnityEngine.UI.Text>();
             });
         }
 
-        Social.LoadScores(Constantss.LeaderBoardId, (IScore[] scoreacrry) =>
+        Social.LoadScores(Constantss.LeaderBoardId, (IScore[] scores) =>
         {
-            string ccc = string.Empty;
-            Text ok = GameObject.Find("Canvas/TextOk").GetComponent<UnityEngine.UI.Text>();
-            for (int i = 0; i < scoreacrry.Length; i++)
+            string scoreList = string.Empty;
+            GameObject.Find("Canvas/TextOk").GetComponent<UnityEngine.UI.Text>();
+            for (int i = 0; i < scores.Length; i++)
             {
-                ccc += "\n" + i + " : " + scoreacrry[i].leaderboardID + "/" +
-                scoreacrry[i].value + "/" + scoreacrry[i].date + "/" + scoreacrry[i].formattedValue + "/"
-                + scoreacrry[i].userID + "/" + scoreacrry[i].rank + "/";
+                scoreList += "\n" + i + " : " + scores[i].leaderboardID + "/" +
+                scores[i].value + "/" + scores[i].date + "/" + scores[i].formattedValue + "/"
+                + scores[i].userID + "/" + scores[i].rank + "/";
             }
         });
 
 
         Social.ReportScore(39, Constantss.LeaderBoardId,
-                (bool boo) =>
+                (bool success) =>
                 {
-                    Debug.Log("Hlleeo :" + boo);
+                    Debug.Log("Hlleeo :" + success);
                 });
     }
 

@@ -13,29 +13,29 @@ public class ScrollViewScript : SharedObject
     {
         mwidth = Screen.width;
         mheight = Screen.height;
-        float ht1; ;
+        float viewY;
         if (Screen.height == 1280)
         {
             mwidth /= 1.15f;
             mheight /= 1.55f;
             // The view sits 1.45 times LevelSelect's height below LevelSelect, or 1.4 times on tab
             // screens.
-            ht1 = GameObject.Find("Canvas/LevelSelect").GetComponent<RectTransform>().localPosition.y - GameObject.Find("Canvas/LevelSelect").GetComponent<RectTransform>().rect.height * 1.45f;
+            viewY = GameObject.Find("Canvas/LevelSelect").GetComponent<RectTransform>().localPosition.y - GameObject.Find("Canvas/LevelSelect").GetComponent<RectTransform>().rect.height * 1.45f;
         }
         else if (!IsTab())
         {
             mwidth /= 1.5f;
             mheight /= 1.75f;
-            ht1 = GameObject.Find("Canvas/LevelSelect").GetComponent<RectTransform>().localPosition.y - GameObject.Find("Canvas/LevelSelect").GetComponent<RectTransform>().rect.height * 1.45f;
+            viewY = GameObject.Find("Canvas/LevelSelect").GetComponent<RectTransform>().localPosition.y - GameObject.Find("Canvas/LevelSelect").GetComponent<RectTransform>().rect.height * 1.45f;
         }
         else
         {
-            ht1 = GameObject.Find("Canvas/LevelSelect").GetComponent<RectTransform>().localPosition.y - GameObject.Find("Canvas/LevelSelect").GetComponent<RectTransform>().rect.height * 1.4f;
+            viewY = GameObject.Find("Canvas/LevelSelect").GetComponent<RectTransform>().localPosition.y - GameObject.Find("Canvas/LevelSelect").GetComponent<RectTransform>().rect.height * 1.4f;
         }
 
         RectTransform rt = this.GetComponent<RectTransform>();
         Vector3 temp = rt.localPosition;
-        temp.y = ht1;
+        temp.y = viewY;
         rt.localPosition = temp;
 
         // This undoes the first height divisor, so the final height is Screen.height/1.75 at 1280

@@ -9,13 +9,13 @@ public class SpritDetector : MonoBehaviour, IPointerDownHandler
     // Use this for initialization
     void Start()
     {
-        isTrue = true;
-        addPhysics2DRaycaster();
+        isFirstUpdate = true;
+        AddPhysics2DRaycaster();
         
     }
-    bool isTrue;
+    bool isFirstUpdate;
 
-    private void addPhysics2DRaycaster()
+    private void AddPhysics2DRaycaster()
     {
 
         // OnPointerDown only reaches 2D colliders through a Physics2DRaycaster; one is added to
@@ -39,10 +39,10 @@ public class SpritDetector : MonoBehaviour, IPointerDownHandler
     void Update()
     {
 
-        if (isTrue)
+        if (isFirstUpdate)
         {
             Debug.Log("Started   ");
-            isTrue = false;
+            isFirstUpdate = false;
         }
     }
 

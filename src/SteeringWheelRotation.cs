@@ -58,10 +58,10 @@ public class SteeringWheelRotation : MonoBehaviour
     }
 
     public void SetMiniMaxX () {
-        bool isOculus = CommonNonMono.Get().InitMode();
-        float[] _2 = CommonNonMono.Get().GetMiniMaxX();
-        minX = isOculus ?  _2[0] : _2[0];
-        maxX = isOculus ?  _2[1] : _2[1];
+        bool isTiltMode = CommonNonMono.Get().InitMode();
+        float[] minMax = CommonNonMono.Get().GetMiniMaxX();
+        minX = isTiltMode ?  minMax[0] : minMax[0];
+        maxX = isTiltMode ?  minMax[1] : minMax[1];
 
         // Pulls both limits 0.1 inwards from the lane bounds.
         minX += 0.1f;

@@ -28,14 +28,14 @@ public class TiltAround : MonoBehaviour
     {
         check = 0.001f;
         speed = 500;
-        int _a = 0;
+        int savedSpeed = 0;
         mText = GameObject.Find("UiCanvas/fga").GetComponent<Text>();
-        // TryParse leaves _a at 0 on failure, so the saved value replaces 500 only when it is a
-        // positive integer.
-        int.TryParse(CommonNonMono.Get().GetPrefs("HelloOne"), out _a);
+        // TryParse leaves savedSpeed at 0 on failure, so the saved value replaces 500 only when it is
+        // a positive integer.
+        int.TryParse(CommonNonMono.Get().GetPrefs("HelloOne"), out savedSpeed);
 
-        if (_a > 0) {
-            speed = _a;
+        if (savedSpeed > 0) {
+            speed = savedSpeed;
         }
         
         rotationDelemeter = 5;
@@ -45,10 +45,10 @@ public class TiltAround : MonoBehaviour
     }
 
     public void SetMiniMaxX () {
-        float[] _2 = CommonNonMono.Get().GetMiniMaxX();
+        float[] minMax = CommonNonMono.Get().GetMiniMaxX();
         // Limits sit 0.1 inside the lane bounds, the same as the other steering components.
-        minX = _2 [0]+0.1f;
-        maxX = _2 [1]-0.1f;
+        minX = minMax [0]+0.1f;
+        maxX = minMax [1]-0.1f;
     }
     
     void Update()

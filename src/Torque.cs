@@ -24,9 +24,9 @@ public class Torque : MonoBehaviour
     }
 
     public void SetMiniMaxX () {
-        float[] _2 = CommonNonMono.Get().GetMiniMaxX();
-        minX = _2[0]+0.1f;
-        maxX = _2[1]-0.1f;
+        float[] minMax = CommonNonMono.Get().GetMiniMaxX();
+        minX = minMax[0]+0.1f;
+        maxX = minMax[1]-0.1f;
     }
 
 
@@ -35,8 +35,8 @@ public class Torque : MonoBehaviour
         if (isTapToStart) {
             acc = Input.acceleration;
             // Example: acc.x = 0.5 gives 45 degrees, which is then smoothed and clamped to 30.
-            float acc1 = Mathf.Atan2(acc.x, 0.5f) * Mathf.Rad2Deg;
-            _rollAngle = Mathf.LerpAngle(_rollAngle, acc1, 10 *+Time.deltaTime);
+            float targetAngle = Mathf.Atan2(acc.x, 0.5f) * Mathf.Rad2Deg;
+            _rollAngle = Mathf.LerpAngle(_rollAngle, targetAngle, 10 * Time.deltaTime);
             _rollAngle = Mathf.Clamp(_rollAngle, -30f, 30);
             // Rounding to whole degrees stops the roll from changing by fractions of a degree.
             _rollAngle = (float)System.Math.Round(_rollAngle, 0);

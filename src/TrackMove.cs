@@ -55,7 +55,7 @@ public class TrackMove : SharedObject
         SharedObject.plus = 0f;
         rig2D = gameObject.GetComponent<Rigidbody2D>();
         mainMetrials = GetComponent<Renderer>().material;
-        uim = (UIManagerScript)GameObject.Find("UIManager").GetComponent(typeof(UIManagerScript));
+        uim = GameObject.Find("UIManager").GetComponent<UIManagerScript>();
         Camera.main.projectionMatrix = Matrix4x4.Ortho(-5f, 4.5f, -4.9f, 5f, 0f, 1000f);
         offset = transform.position;
         ttime = 0f;
@@ -81,9 +81,9 @@ public class TrackMove : SharedObject
         if (!SharedObject.GetPrefs(Constantss.SelectedCarNameKey).EndsWith("ar")
          && SharedObject.GetPrefs(Constantss.SelectedCarNameKey).Length > 0)
         {
-            string text = SharedObject.GetPrefs(Constantss.SelectedCarNameKey);
-            string text2 = text.Substring(text.Length - 2);
-            switch (text2)
+            string carName = SharedObject.GetPrefs(Constantss.SelectedCarNameKey);
+            string carSuffix = carName.Substring(carName.Length - 2);
+            switch (carSuffix)
             {
                 case "11":
                 case "12":
@@ -186,8 +186,8 @@ public class TrackMove : SharedObject
             // Scroll is scaled by deltaTime, so speed does not depend on frame rate. For example,
             // with a base of 0.0026 and plus of 0.01 at 60 fps, the offset grows by about 0.0042
             // per frame.
-            float num = (plusNormalToBeAdded + SharedObject.plus) * Time.deltaTime * 20f;
-            ttime += num;
+            float scroll = (plusNormalToBeAdded + SharedObject.plus) * Time.deltaTime * 20f;
+            ttime += scroll;
             offset.x = 0f;
             offset.y = ttime;
             // onePercent is set only in SetTapToStart. That is also the only place isTapToStart
@@ -215,9 +215,9 @@ public class TrackMove : SharedObject
     private void SetMeter(float percentage)
     {
         percentage /= 1.55f;
-        float num = -190f;
-        float num2 = num - 2.7f * percentage;
-        speedMeterEular.z = Mathf.Clamp(num2, num - 270f, num);
+        float restAngle = -190f;
+        float needleAngle = restAngle - 2.7f * percentage;
+        speedMeterEular.z = Mathf.Clamp(needleAngle, restAngle - 270f, restAngle);
         speedMeter.transform.localEulerAngles = speedMeterEular;
     }
 
@@ -319,8 +319,6 @@ public class TrackMove : SharedObject
         onePercent = 0.0003f;
         SharedObject.plus = 0f;
         this.isTapToStart = true;
-        int num = -1;
-        int.TryParse(SharedObject.GetPrefs(Constantss.Selected_Level), out num);
         // Cars with no tuned values get an even gain and release of 5e-5.
         if (plusToBeAddedOnGear == 0f)
         {
@@ -352,9 +350,9 @@ public class TrackMove : SharedObject
         // Rounding to five decimals can send the default rates on the long tracks to zero. For
         // example, 5e-5 divided by 3 is about 1.67e-5, which after the trims rounds to 2e-5 and
         // 1e-5.
-        plusNormalToBeAdded = (float)System.Math.Round((double)plusNormalToBeAdded, 5);
-        plusToBeAddedOnGear = (float)System.Math.Round((double)plusToBeAddedOnGear, 5);
-        plusToBeMinusOnGearRelies = (float)System.Math.Round((double)plusToBeMinusOnGearRelies, 5);
+        plusNormalToBeAdded = (float)System.Math.Round(plusNormalToBeAdded, 5);
+        plusToBeAddedOnGear = (float)System.Math.Round(plusToBeAddedOnGear, 5);
+        plusToBeMinusOnGearRelies = (float)System.Math.Round(plusToBeMinusOnGearRelies, 5);
     }
 
     public void SetCollided(bool isCollided)

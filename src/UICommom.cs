@@ -12,9 +12,9 @@ public class UICommom : SharedObject
 	private void Start()
 	{
 		dummyBoool = false;
-		// -1 is Unity's SleepTimeout.NeverSleep, which keeps the screen on during play.
-		Screen.sleepTimeout = -1;
-		dontDistroyMan = (DontDistroyMan)GameObject.Find("DontDistroyMan").GetComponent(typeof(DontDistroyMan));
+		// Keeps the screen on during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
+		dontDistroyMan = GameObject.Find("DontDistroyMan").GetComponent<DontDistroyMan>();
 		InitSound();
 		// Toggling twice brings the sound-off bar and the stored preference back to where they
 		// were. Along the way, the AudioManager source outside scene_one ends up playing or
@@ -32,41 +32,41 @@ public class UICommom : SharedObject
 	{
 		// Scene one keeps its top panel under UiCanvas, and every other scene keeps it under
 		// Canvas.
-		string text = string.Empty;
-		string name = SceneManager.GetActiveScene().name;
-		switch (name)
+		string topPanalPath = string.Empty;
+		string sceneName = SceneManager.GetActiveScene().name;
+		switch (sceneName)
 		{
 			case "scene_one":
-				text = "UiCanvas/TopPanal/";
+				topPanalPath = "UiCanvas/TopPanal/";
 				break;
 			default:
-				text = "Canvas/TopPanal/";
+				topPanalPath = "Canvas/TopPanal/";
 				break;
 		}
-		GameObject gameObject = GameObject.Find(text + "SoundOffBar");
-		int num = -1;
-		if (!int.TryParse(SharedObject.GetPrefs(Constantss.SoundEnableKey), out num))
+		GameObject soundOffBar = GameObject.Find(topPanalPath + "SoundOffBar");
+		int soundSetting = -1;
+		if (!int.TryParse(SharedObject.GetPrefs(Constantss.SoundEnableKey), out soundSetting))
 		{
-			num = -1;
+			soundSetting = -1;
 		}
 		// Only a stored value of "0" means muted. A missing or unparsable value counts as sound
 		// on.
-		if (num == 0)
+		if (soundSetting == 0)
 		{
-			if (name == "scene_one")
+			if (sceneName == "scene_one")
 			{
 				GameObject.Find("NewCarPlayer").GetComponent<CarController>().GetAMS()
 					.IsSoundOn(false);
 			}
-			gameObject.SetActive(true);
+			soundOffBar.SetActive(true);
 			return;
 		}
-		if (name == "scene_one")
+		if (sceneName == "scene_one")
 		{
 			GameObject.Find("NewCarPlayer").GetComponent<CarController>().GetAMS()
 				.IsSoundOn(true);
 		}
-		gameObject.SetActive(false);
+		soundOffBar.SetActive(false);
 	}
 
 	public void onPointerDown(string keyId)
@@ -123,39 +123,39 @@ public class UICommom : SharedObject
 
 	public void OnSoundClick()
 	{
-		string text = string.Empty;
+		string topPanalPath = string.Empty;
 		switch (SceneManager.GetActiveScene().name)
 		{
 			case "scene_one":
-				text = "UiCanvas/TopPanal/";
+				topPanalPath = "UiCanvas/TopPanal/";
 				break;
 			default:
-				text = "Canvas/TopPanal/";
+				topPanalPath = "Canvas/TopPanal/";
 				break;
 		}
 		// Found through its panel: GameObject.Find does not find the bar while it is hidden.
-		GameObject gameObject = GameObject.Find(text.TrimEnd('/')).transform.Find("SoundOffBar").gameObject;
+		GameObject soundOffBar = GameObject.Find(topPanalPath.TrimEnd('/')).transform.Find("SoundOffBar").gameObject;
 		// The bar being visible means muted, so showing it stores "0" and hiding it stores "1".
-		if (!gameObject.activeSelf)
+		if (!soundOffBar.activeSelf)
 		{
 			SetPrefs(Constantss.SoundEnableKey, "0");
-			gameObject.SetActive(true);
+			soundOffBar.SetActive(true);
 		}
 		else
 		{
 			SetPrefs(Constantss.SoundEnableKey, "1");
-			gameObject.SetActive(false);
+			soundOffBar.SetActive(false);
 		}
-		AudioSource component = GameObject.Find("DontDistroyMan/AudioManager").GetComponent<AudioSource>();
+		AudioSource menuMusic = GameObject.Find("DontDistroyMan/AudioManager").GetComponent<AudioSource>();
 		// In scene_one the car's audio manager is switched instead.
 		if (SceneManager.GetActiveScene().name != "scene_one")
 		{
 			if (SharedObject.GetPrefs(Constantss.SoundEnableKey) == "1")
 			{
-				component.Play();
+				menuMusic.Play();
 				return;
 			}
-			component.Stop();
+			menuMusic.Stop();
 		}
 		else
 		{

@@ -218,6 +218,11 @@ namespace UnityEngine
         public static void SetResolution(int width, int height, bool fullscreen) { }
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public static class Input
     {
         public static Vector3 acceleration;
