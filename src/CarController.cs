@@ -530,14 +530,14 @@ public class CarController : SharedObject, IOnGettingReward
     {
         return collideCount;
     }
-    private void PlayCoinParticles(Vector3 v3)
+    private void PlayCoinParticles(Vector3 position)
     {
         // Random.Range with int arguments excludes the upper bound, so this picks "Particle System
         // 1" or "Particle System 2".
         string particleName = "Particle System " + UnityEngine.Random.Range(1, 3);
-        v3.y++;
+        position.y++;
         ParticleSystem particles = GameObject.Find(particleName).GetComponent<ParticleSystem>();
-        GameObject.Find(particleName).transform.position = v3;
+        GameObject.Find(particleName).transform.position = position;
         particles.Play();
     }
     public void MoveLeft()

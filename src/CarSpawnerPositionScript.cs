@@ -54,7 +54,7 @@ public class CarSpawnerPositionScript : SharedObject {
         CarSpawn();
     }
 
-    private Utils u = Utils.GetInstance();
+    private Utils utils = Utils.GetInstance();
     void Start() {
 
         noOfPresentCar = 0;
@@ -418,8 +418,8 @@ public class CarSpawnerPositionScript : SharedObject {
 
     private Vector3 previousCarPosition, carRandomPosition;
 
-    public void SetPreviousGOPositionBeforeDestroy(Vector3 vector3) {
-        previousCarPosition = vector3;
+    public void SetPreviousGOPositionBeforeDestroy(Vector3 position) {
+        previousCarPosition = position;
     }
 
     private int dumm;

@@ -40,14 +40,14 @@ public class LevelSelectionScript : SharedObject {
 
 	}
 		
-	public void OnLevelSelected(int lev){
+	public void OnLevelSelected(int level){
 		dontDistroyMan.PlayButtonClickSound (GetPrefs (Constantss.SoundEnableKey) == "1");
 		// Only levels up to one past completedLevel can be opened.
-		if (lev <= completedLevel + 1) {
+		if (level <= completedLevel + 1) {
 			// Only the level keys are written here, so the stored tier and scene stay as they
 			// were.
-			SetPrefs (Constantss.Selected_Level, lev + "");
-			SetPrefs (Constantss.CrrntLKey, lev + "");
+			SetPrefs (Constantss.Selected_Level, level + "");
+			SetPrefs (Constantss.CrrntLKey, level + "");
 
 			SceneManager.LoadScene("scene_one");
 		}

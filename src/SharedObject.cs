@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Static fields are shared by every instance and subclass; only u and globalSpped are per
+/// Static fields are shared by every instance and subclass; only utils and globalSpped are per
 /// component.
 /// </summary>
 public class SharedObject : MonoBehaviour
@@ -29,7 +29,7 @@ public class SharedObject : MonoBehaviour
     [HideInInspector]
     public static GameObject locGObj;
     [HideInInspector]
-    Utils u;
+    Utils utils;
 
     //global isGear
     public static bool isGearGlobal;
@@ -53,7 +53,7 @@ public class SharedObject : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        u = Utils.GetInstance();
+        utils = Utils.GetInstance();
         isCarCrashed = false;
         isGearGlobal = false;
         Application.targetFrameRate = 60;

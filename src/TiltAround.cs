@@ -22,7 +22,7 @@ public class TiltAround : MonoBehaviour
 
     float curSpeed;
 
-    float rotationnsssZZ;
+    float rotationZ;
     
     void Start()
     {

@@ -41,7 +41,7 @@ public class UIManagerScript : SharedObject
 
 	private int locInt;
 
-	private Utils u = Utils.GetInstance();
+	private Utils utils = Utils.GetInstance();
 
 	private DontDistroyMan dontDistroyMan;
 
@@ -831,7 +831,7 @@ public class UIManagerScript : SharedObject
 			}
 			break;
 		}
-		u.Print("obereee " + bonus);
+		utils.Print("obereee " + bonus);
 		if (trackMove == null)
 		{
 			trackMove = GameObject.Find("TrackParentGameObject/Track").GetComponent<TrackMove>();
@@ -866,7 +866,7 @@ public class UIManagerScript : SharedObject
 			currentLevel = 1;
 		}
 		isOver = false;
-		u.Print("oooooo   :" + targetCoin + "/" + targetScore + "/" + GetPrefs(Constantss.CrrntLKey) + "/" + currentLevel);
+		utils.Print("oooooo   :" + targetCoin + "/" + targetScore + "/" + GetPrefs(Constantss.CrrntLKey) + "/" + currentLevel);
 		if (GameObject.Find("UiCanvas/TopPanal/DummyNow/Effect").activeSelf)
 		{
 			GameObject.Find("UiCanvas/TopPanal/DummyNow/Effect").SetActive(value: false);
@@ -1056,7 +1056,7 @@ public class UIManagerScript : SharedObject
 		{
 			Debug.Log("UIM");
 		}
-		u.Print("Cuit caleeld");
+		utils.Print("Cuit caleeld");
 		SceneManager.LoadScene("scene_main_menu");
 	}
 
